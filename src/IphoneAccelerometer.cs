@@ -1,0 +1,28 @@
+using UnityEngine;
+class IphoneAccelerometer : IAccelerometerInputer
+{
+    public IphoneAccelerometer()
+    {
+    }
+    /// <summary>
+    /// Each access creates a new instance, which has no state of its own.
+    /// </summary>
+    public static IphoneAccelerometer Get
+    { 
+        get
+        {
+            return new IphoneAccelerometer();
+        }
+    }
+
+    public Vector3 acceleration
+    {
+        get
+        {
+            Vector3 acc = Input.acceleration;
+            return acc;
+        }
+
+    }
+   
+}
