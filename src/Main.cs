@@ -143,6 +143,7 @@ public partial class Main: MonoBehaviour
 		Detect_3G();
 
 		Camera = GetComponent<Camera>();
+		gameObject.AddComponent<TouchController>();
 		// UpdateValues creates Player, which later handlers such as StartWindow_OnShow read, so it
 		// runs before any window is shown.
 		UpdateValues();
@@ -165,6 +166,7 @@ public partial class Main: MonoBehaviour
 		StartWindow.OnHide += StartWindow_OnHide;
 		StartWindow.OnShow += StartWindow_OnShow;
 		StartWindow.OnResized += StartWindow_OnResized;
+		StartWindow.OnUpdate += StartWindow_OnUpdate;
 
 		InfoWindow = new HelpWindow() { Textures = InfoScreenTextures };
 		InfoWindow.OnHide += Hide_Help;
@@ -202,6 +204,7 @@ public partial class Main: MonoBehaviour
 		GameWindow.BackgroundTexture = GameMenuPauseTexture[screenFormat].Texture;
 		GameWindow.ModeScaling = false;
 		GameWindow.Mode = gameMenuPauseMode.Scale(resolution.Scale);
+		GameWindow.OnUpdate += GameWindow_OnUpdate;
 		GameWindow.OnResize = () =>
 		{
 			float width = ((ButtonOneBunch)((SimpleMode<ScreenFormat>)gameMenuPauseMode).GetBunches(Window.SCREEEN_FORMAT)[0]).Button.width;
@@ -319,6 +322,9 @@ public partial class Main: MonoBehaviour
 
 	private static void Detect_3G()
 	{
+		// The iPhones and iPod touches before the iPhone 4 get the lighter effects.
+		if (iPhone.generation >= iPhoneGeneration.iPhone && iPhone.generation <= iPhoneGeneration.iPodTouch3Gen)
+			THIS.particleController.SetMode(ParticleModeType._3G);
 	}
 
 	private void UpdateValues()

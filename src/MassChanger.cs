@@ -1,5 +1,4 @@
 using UnityEngine;
-public enum MaterialType{Wood,Rock,Ice,Iron}
 public static class MassChanger 
 {
 		private const float MassScaleFactor = 1500;

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using Extensions.Audio;
 using Extensions.ExScreen;
-using Extensions.ExScreen.Scales;
 using Extensions.Fonts;
-using Extensions.Managing;
 using Extensions.MYGUI;
 using UnityEngine;
 using Extensions.Resources.Textures;
@@ -114,7 +112,7 @@ public class PauseMenu : Window {
         gameHippoSexButton = CreateGUITexture("GameHippoTexture", new Vector3(0f, 0f, 2f));
 		// Index 1 is the texture for the Boy setting and index 0 for any other; the look button
 		// swaps between them the same way.
-		gameHippoSexButton.texture = Hippo.DefaultSex == Hippo.HippoSex.Boy ? gameHippoSexTextures[1] : gameHippoSexTextures[0];
+		gameHippoSexButton.texture = Hippo.DefaultSex == Hippo.HippoSex.Gay ? gameHippoSexTextures[1] : gameHippoSexTextures[0];
 		scaler.Resize(ref gameHippoSexButton, gameHippoSexButtonPosition);
 
 		// CompareTo == 0 means the key equals the current screen format.
@@ -316,7 +314,7 @@ public class PauseMenu : Window {
 				break;
 			case 4:
 				Main.Player.PlaySound(SourceType.ClickSource, ClipType.ButtonClick);
-				if(Hippo.DefaultSex == Hippo.HippoSex.Boy) {
+				if(Hippo.DefaultSex == Hippo.HippoSex.Gay) {
 					Hippo.DefaultSex = Hippo.HippoSex.Girl;
 					THIS.gameHippoSexButton.texture = THIS.gameHippoSexTextures[0];
 				} else {

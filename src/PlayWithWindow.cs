@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Extensions.Windows;
 using Extensions.MYGUI;
 using Extensions.ExScreen;
-using Extensions.ExScreen.Scaler;
+using static Extensions.ExScreen.Scaler;
 using Extensions.Resources.Textures;
 using Extensions.UserSettings;
 
@@ -169,7 +169,7 @@ public class PlayWithWindow : Window
     {
         // The handler is attached to Window.OnHide, and it frees the GUI objects and textures once
         // the window is hidden.
-        Window.OnHide += PlayWithWindow_OnHide;
+        OnHide += PlayWithWindow_OnHide;
 
         this.BackgroundTexture = MyTextureResources.Resources[TextureType.PlayWith];
 
@@ -353,9 +353,9 @@ public class PlayWithWindow : Window
 
         this.GUIButtonGay.enabled = this.GUIBackground.enabled = this.GUIButtonGirl.enabled = false;
         
-        Destroy(this.GUIBackground.gameObject);
-        Destroy(this.GUIButtonGay.gameObject);
-        Destroy(this.GUIButtonGirl.gameObject);
+        Object.Destroy(this.GUIBackground.gameObject);
+        Object.Destroy(this.GUIButtonGay.gameObject);
+        Object.Destroy(this.GUIButtonGirl.gameObject);
 
         this.GUIButtonGay = this.GUIBackground = this.GUIButtonGirl = null;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Extensions.Ex_Tweening;
 using UnityEngine;
 using Extensions.ExScreen;
 namespace Extensions.MYGUI

@@ -78,4 +78,12 @@ namespace Extensions.MYGUI
         /// </summary>
         ReturnType this[int index] { get; set; }
     }
+
+    /// <summary>
+    /// Объект, индексируемый целым числом
+    /// </summary>
+    public interface IIndexableInt<ReturnType>
+    {
+        ReturnType this[int index] { get; set; }
+    }
 }

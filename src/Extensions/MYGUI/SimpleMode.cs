@@ -28,7 +28,7 @@ namespace Extensions.MYGUI
           {
               Add(bunche.Key, bunche.Value);
           }
-          public SimpleMode(KeyValuePair<ScreenResolutions, IBunch[]>[] bunches)
+          public SimpleMode(params KeyValuePair<ScreenResolutions, IBunch[]>[] bunches)
           {
               for (int i = 0; i < bunches.Length; ++i)
               {

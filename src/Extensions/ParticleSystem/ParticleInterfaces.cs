@@ -75,4 +75,12 @@ namespace Extensions.ParticleSystem
         object ShowParticle(ParticleModeType mode, ParticleType particle, Vector3 position, Quaternion rotation);
         bool Enable { get; set; }
     }
+
+    /// <summary>
+    /// Частицы сцены, заданные в инспекторе
+    /// </summary>
+    [Serializable]
+    public class Particles
+    {
+    }
 }

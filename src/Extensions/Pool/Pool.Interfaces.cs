@@ -54,4 +54,11 @@ namespace Extensions.Pool
     {
         object Options { get; set; }
     }
+
+    /// <summary>
+    /// Событие пула
+    /// </summary>
+    public interface IPoolEvent
+    {
+    }
 }

@@ -71,6 +71,16 @@ namespace Extensions.Resources.Interfaces
 namespace Extensions.Resources.Levels.Interfaces
 {
     /// <summary>
+    /// Ресурсы этапа: его уровни в папке этапа
+    /// </summary>
+    public interface IStageResourcesComponent
+    {
+        string Address { get; }
+        ILevelResourceComponent this[int level] { get; }
+        bool Destroy();
+    }
+
+    /// <summary>
     /// Компонент ресурсов уровня
     /// </summary>
     public interface ILevelResourceComponent : Extensions.Resources.Interfaces.IResourceComponent<Transform>

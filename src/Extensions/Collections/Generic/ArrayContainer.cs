@@ -15,7 +15,7 @@ namespace Extensions.Collections.Generic
             array = GenerateNewArray(count);
         }
 
-        public ArrayContainer(ContainerValue[] Array) : base(EmptyCreater) {
+        public ArrayContainer(params ContainerValue[] Array) : base(EmptyCreater) {
             // The caller's array is wrapped without a copy, so writes through either reference are
             // seen by both.
             array = Array;
