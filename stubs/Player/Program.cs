@@ -1,0 +1,24 @@
+// Plays the Unity player's part: starts the game and reads commands, one per line, from standard input.
+using System;
+using UnityEngine;
+
+namespace Player
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            Session session = new Session(Options.Parse(args));
+            foreach (string line in session.Run("wait 0"))
+                Console.WriteLine(line);
+            string command;
+            while (!session.Quit && (command = Console.ReadLine()) != null)
+            {
+                foreach (string line in session.Run(command))
+                    Console.WriteLine(line);
+            }
+            Host.Shutdown();
+            return 0;
+        }
+    }
+}
