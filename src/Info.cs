@@ -57,12 +57,13 @@ public class Info : MonoBehaviour {
         {
             if (CURRENT_LEVEL + 1 < LEVELS_PER_STAGE)
             {
-                // At the tenth level in the free edition this returns to the chooser, but the next
-                // level is still loaded right after.
+                // At the tenth level in the free edition this returns to the chooser instead of
+                // loading the next level.
                 if (Main.Lite && CURRENT_LEVEL == 9)
                 {
                     Back();
                    Main.ChooseLevel();
+                    return;
                 }
                 LoadLevel(CURRENT_LEVEL + 1);
             }

@@ -148,10 +148,11 @@ public partial class Main: MonoBehaviour
 		// runs before any window is shown.
 		UpdateValues();
 
-		WindowCall.OnResized += WindowCall_OnResized;
 		// Called once directly so screenFormat and resolution are filled before the windows below
-		// are sized with them.
+		// are sized with them. It also makes Window subscribe first, so a resize refreshes the
+		// format before this handler copies it.
 		WindowCall_OnResized();
+		WindowCall.OnResized += WindowCall_OnResized;
 
 		StartWindow = new WindowTextured(StartScreenTextures, resolution);
 		StartWindow.Scaler.scaleMode = Scaler.ScaleMode.None;
@@ -309,7 +310,8 @@ public partial class Main: MonoBehaviour
 
 	private void StartWindow_OnResized()
 	{
-		StartWindow.Scaler.Resize(ref StartScreenAllSoundOff, ((startMenuMode as SimpleMode<ScreenFormat>).GetBunches(screenFormat)[0] as ButtonBunch)[2]);
+		// Windows are resized before screenFormat is refreshed, so the new format is read from Window.
+		StartWindow.Scaler.Resize(ref StartScreenAllSoundOff, ((startMenuMode as SimpleMode<ScreenFormat>).GetBunches(Window.SCREEEN_FORMAT)[0] as ButtonBunch)[2]);
 		Accelerometer.Resize();
 	}
 
@@ -408,10 +410,13 @@ public partial class Main: MonoBehaviour
 				THIS.levelChooser.Show();
 				break;
 			case 2:
-				// Next level: Win advances the level controller before the game window returns.
+				// Next level: Win advances the level controller before the game window returns; when
+				// it went back to the chooser instead (lite's last level, a stage's last level), no
+				// level is loaded and the game window stays hidden.
 				Info.LevelController.Win();
 				THIS.GameWinWindow.Hide();
-				THIS.GameWindow.Show();
+				if (Info.LevelController.CURRENT_LEVEL >= 0)
+					THIS.GameWindow.Show();
 				Time.timeScale = 1f;
 				break;
 		}
