@@ -15,7 +15,7 @@ public class ChooserTests
         Game game = new Game(new Player.Options { PrefsPath = prefs });
         game.Run("tap 400 350\ntap 200 250\nwait 1");
         List<string> output = game.Run("tap 400 148");
-        Assert.Contains("sound: Sounds/URHURH_01", output);
+        Assert.Contains(output, line => line.StartsWith("sound: Sounds/URHURH_"));
         Assert.Equal(new[] { "levelChooser" }, game.Windows);
         output = game.Run("tap 308 148");
         Assert.Contains("load prefab: Levels/Stage_01/Level_03", output);

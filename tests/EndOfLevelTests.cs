@@ -32,7 +32,7 @@ public class EndOfLevelTests
         game.StartLevel();
         Touch("Hippo", "RED");
         List<string> output = game.Run("wait 1.4");
-        Assert.Contains("sound: Sounds/Boo_01", output);
+        Assert.Contains(output, line => line.StartsWith("sound: Sounds/Boo_"));
         Assert.False(Level.Loaded("Hippo").active);
         Assert.True(Level.Loaded("RED").GetComponent<RED>().Happy.GetComponent<Animation>().isPlaying);
         Assert.Equal(new[] { "GameWindow" }, game.Windows);
@@ -47,7 +47,7 @@ public class EndOfLevelTests
         Assert.Contains("  texture Textures/800_480/GameOver (144, 112, 512, 256)", output);
         Assert.Contains("  gui button (144, 225, 126, 126)", output);
         output = game.Run("tap 400 100");
-        Assert.Contains("sound: Sounds/URHURH_01", output);
+        Assert.Contains(output, line => line.StartsWith("sound: Sounds/URHURH_"));
         Assert.Equal(new[] { "GameOverWindow" }, game.Windows);
     }
 
@@ -95,7 +95,7 @@ public class EndOfLevelTests
         game.StartLevel();
         Touch("Hippo", "House");
         List<string> output = game.Run("wait 1.4");
-        Assert.Contains("sound: Sounds/Hippo_Home_01", output);
+        Assert.Contains(output, line => line.StartsWith("sound: Sounds/Hippo_Home_"));
         Assert.Contains("load prefab: Particles/HouseParticle", output);
         Assert.Equal(2, PlayerPrefs.GetInt("OpenLevels"));
 

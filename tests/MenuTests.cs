@@ -31,7 +31,7 @@ public class MenuTests
 
         output = game.Run(SoundButton + "\nlook");
         Assert.DoesNotContain("  texture GameSoundOff (713, 402, 63, 63)", output);
-        Assert.Contains("sound: Sounds/Button_Click_02", output);
+        Assert.Contains(output, line => line.StartsWith("sound: Sounds/Button_Click_"));
         Assert.True(Main.Player.GetSourceBackground(SourceType.background1).isPlaying);
         Assert.Equal(2, PlayerPrefs.GetInt("Effects") + PlayerPrefs.GetInt("Music"));
     }

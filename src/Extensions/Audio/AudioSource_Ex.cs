@@ -44,10 +44,11 @@ namespace Extensions.Audio
 			}
 			set {
 				// Reassigning the same underlying clip is skipped, so the AudioSource clip is not
-				// reset.
-				if (_clip == null || value.Clip.GetInstanceID () != _clip.Clip.GetInstanceID ()) {
+				// reset. The clip is read once, as a random clip gives another sound on each read.
+				AudioClip next = value.Clip;
+				if (_clip == null || next.GetInstanceID () != source.clip.GetInstanceID ()) {
 					_clip = value;
-					source.clip = _clip.Clip;
+					source.clip = next;
 				}
 			}
 		}
