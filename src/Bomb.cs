@@ -33,7 +33,6 @@ public class Bomb : HippoObject, ITeleportable, IOnTouch {
 
 	private void Start() {
 		if (Activated) {
-			_CountOfActivated++;
 			СountDownToExplosion();
 		}
 	}
@@ -147,6 +146,8 @@ public class Bomb : HippoObject, ITeleportable, IOnTouch {
 	}
 
 	private void СountDownToExplosion() {
+		// Counted here, so that fuses lit by a touch count as well as those lit from the start.
+		_CountOfActivated++;
 		Activated = true;
 		RopeParticle.gameObject.active = true;
 		

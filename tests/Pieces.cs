@@ -153,4 +153,118 @@ public class Level
         script.trigger.Ice = ice.GetComponent<Rigidbody>();
         return ice;
     }
+    public GameObject Spring(Vector3 position)
+    {
+        GameObject spring = Part("Spring", position);
+        Transform texture = Skin("SpringTexture", spring).transform;
+        spring.AddComponent<Collider>();
+        spring.AddComponent<Spring>().springTexture = texture;
+        return spring;
+    }
+
+    public GameObject Teleport(Vector3 first, Vector3 second)
+    {
+        GameObject teleport = Part("Teleport", Vector3.zero);
+        Teleport script = teleport.AddComponent<Teleport>();
+        script.FirstPoint = TeleportPoint("FirstPoint", first, teleport);
+        script.SecondPoint = TeleportPoint("SecondPoint", second, teleport);
+        return teleport;
+    }
+
+    private TeleportPoint TeleportPoint(string name, Vector3 position, GameObject teleport)
+    {
+        GameObject point = Part(name, position, teleport);
+        Skin("TeleportPlane", point);
+        point.AddComponent<Collider>().isTrigger = true;
+        return point.AddComponent<TeleportPoint>();
+    }
+
+    public GameObject WindDriven(Vector3 position, float angularSpeed, float maxAngularVelocity)
+    {
+        GameObject wind = Part("WindDriven", position);
+        Skin("WindDrivenPlane", wind);
+        wind.AddComponent<Collider>();
+        WindDriven script = wind.AddComponent<WindDriven>();
+        script.type = HippoObjectType.WindDriven;
+        script.angularSpeed = angularSpeed;
+        script.maxAngularVelocity = maxAngularVelocity;
+        return wind;
+    }
+
+    public GameObject FallOnTouch(Vector3 position)
+    {
+        GameObject piece = Part("FallOnTouch", position);
+        Skin("FallOnTouchPlane", piece);
+        piece.AddComponent<Collider>();
+        Rigidbody body = piece.AddComponent<Rigidbody>();
+        body.isKinematic = true;
+        body.useGravity = false;
+        piece.AddComponent<FallOnTouch>();
+        return piece;
+    }
+
+    public GameObject NoOnClick(Vector3 position)
+    {
+        GameObject piece = Part("NoOnClick", position);
+        piece.AddComponent<Collider>();
+        piece.AddComponent<NoOnClick>();
+        return piece;
+    }
+
+    public GameObject DestroyOnFall(Vector3 position)
+    {
+        GameObject fallOut = Part("FallOut", position);
+        fallOut.transform.localScale = new Vector3(20f, 1f, 1f);
+        fallOut.AddComponent<Collider>().isTrigger = true;
+        fallOut.AddComponent<DestroyOnFall>();
+        return fallOut;
+    }
+
+    public GameObject GuiTime(float x, float y)
+    {
+        GameObject label = Part("GuiTime", new Vector3(-10f, -10f, 0f));
+        label.AddComponent<GUIText>();
+        GuiTime script = label.AddComponent<GuiTime>();
+        script.xPosition = x;
+        script.yPosition = y;
+        return label;
+    }
+
+    /// <summary>A plank that swings on a hinge, with the cylinder that shows its pivot.</summary>
+    public GameObject WoodWithFixedPoint(HippoObjectType type, Vector3 position)
+    {
+        GameObject wood = Wood(type, position);
+        Part("Cylinder", Vector3.zero, wood);
+        wood.AddComponent<WoodWidthFixedPoint>();
+        return wood;
+    }
+    /// <summary>A plain body: a collider and a rigidbody of the given mass.</summary>
+    public GameObject Body(string name, Vector3 position, float mass = 1f)
+    {
+        GameObject body = Part(name, position);
+        body.AddComponent<Collider>();
+        body.AddComponent<Rigidbody>().mass = mass;
+        return body;
+    }
+
+    /// <summary>
+    /// A piece by its name, for tests that take several kinds: Hippo, RED, Bomb (not lit), Kernel, Rock
+    /// (square), Ice (breaks above speed 2), Ball (a plain body); any other name is a collider alone.
+    /// </summary>
+    public GameObject Piece(string name, Vector3 position)
+    {
+        switch (name)
+        {
+            case "Hippo": return Hippo(position);
+            case "RED": return Red(position);
+            case "Bomb": return Bomb(position, 10f);
+            case "Kernel": return Kernel(position);
+            case "Rock": return Rock(HippoObjectType.SquaredRock, position);
+            case "Ice": return Ice(position, 4f);
+            case "Ball": return Body(name, position);
+        }
+        GameObject part = Part(name, position);
+        part.AddComponent<Collider>();
+        return part;
+    }
 }
