@@ -8,7 +8,18 @@ namespace Player
     {
         public static int Main(string[] args)
         {
-            Session session = new Session(Options.Parse(args));
+            Options options;
+            try
+            {
+                options = Options.Parse(args);
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine(e.Message);
+                Console.Error.WriteLine("options: --screen WxH, --device desktop|" + string.Join("|", Enum.GetNames(typeof(iPhoneGeneration))) + ", --lite, --prefs FILE");
+                return 2;
+            }
+            Session session = new Session(options);
             foreach (string line in session.Run("wait 0"))
                 Console.WriteLine(line);
             string command;

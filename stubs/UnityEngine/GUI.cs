@@ -12,7 +12,7 @@ namespace UnityEngine
     {
         internal bool used;
 
-        public Event(EventType type) { this.type = type; }
+        internal Event(EventType type) { this.type = type; }
 
         public static Event current { get; internal set; }
         public EventType type { get; private set; }

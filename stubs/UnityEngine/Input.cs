@@ -24,7 +24,7 @@ namespace UnityEngine
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-    public enum KeyCode { None = 0, Escape = 27, A = 97 }
+    public enum KeyCode { Escape = 27, A = 97 }
 
     public struct Touch
     {

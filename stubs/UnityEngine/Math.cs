@@ -36,7 +36,6 @@ namespace UnityEngine
         public float x, y, z;
 
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) { this.x = x; this.y = y; z = 0f; }
 
         public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
         public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
@@ -183,11 +182,6 @@ namespace UnityEngine
             return r;
         }
 
-        public Vector3 MultiplyPoint(Vector3 p)
-        {
-            return MultiplyVector(p) + new Vector3(this[0, 3], this[1, 3], this[2, 3]);
-        }
-
         public Vector3 MultiplyVector(Vector3 v)
         {
             return new Vector3(
@@ -258,12 +252,10 @@ namespace UnityEngine
         public static float Clamp(float v, float min, float max) { return v < min ? min : (v > max ? max : v); }
     }
 
-    /// <summary>Seeded once, so that a run is repeatable; the host may seed it again.</summary>
+    /// <summary>Seeded once, so that a run is repeatable.</summary>
     public static class Random
     {
-        private static System.Random random = new System.Random(0);
-
-        public static void InitState(int seed) { random = new System.Random(seed); }
+        private static readonly System.Random random = new System.Random(0);
 
         public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
 

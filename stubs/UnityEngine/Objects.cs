@@ -402,7 +402,6 @@ namespace UnityEngine
             return new Vector3(v.x / scale.x, v.y / scale.y, v.z / scale.z);
         }
 
-        public int childCount { get { return children.Count; } }
         public int GetChildCount() { return children.Count; }
         public Transform GetChild(int index) { return children[index]; }
 

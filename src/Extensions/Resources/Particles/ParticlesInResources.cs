@@ -10,7 +10,7 @@ namespace Extensions.Resources.Particles
     public class UnityParticleInResources : IParticle
     {
         private readonly string address;
-        private readonly Vector3 offset;
+        protected readonly Vector3 offset;
         private GameObject prefab;
         private bool enable = true;
 
@@ -26,11 +26,19 @@ namespace Extensions.Resources.Particles
             set { enable = value; }
         }
 
-        public object Show(Vector3 position, Quaternion rotation)
+        protected GameObject Prefab
         {
-            if (prefab == null)
-                prefab = (GameObject)UnityEngine.Resources.Load(address, typeof(GameObject));
-            return Object.Instantiate(prefab, position + offset, rotation);
+            get
+            {
+                if (prefab == null)
+                    prefab = (GameObject)UnityEngine.Resources.Load(address, typeof(GameObject));
+                return prefab;
+            }
+        }
+
+        public virtual object Show(Vector3 position, Quaternion rotation)
+        {
+            return Object.Instantiate(Prefab, position + offset, rotation);
         }
     }
 
@@ -39,35 +47,22 @@ namespace Extensions.Resources.Particles
     /// tile of the texture (pieceSize of it, in texture units) and scaled to it, set spacing apart
     /// around the position plus the offset.
     /// </summary>
-    public class TexturedParticleInResources : IParticle
+    public class TexturedParticleInResources : UnityParticleInResources
     {
-        private readonly string address;
-        private readonly Vector3 offset;
         private readonly float spacing;
         private readonly Vector2 pieceSize;
         private readonly Vector2 pieces;
-        private GameObject prefab;
-        private bool enable = true;
 
         public TexturedParticleInResources(string address, Vector3 offset, float spacing, Vector2 pieceSize, Vector2 pieces)
+            : base(address, offset)
         {
-            this.address = address;
-            this.offset = offset;
             this.spacing = spacing;
             this.pieceSize = pieceSize;
             this.pieces = pieces;
         }
 
-        public bool Enable
+        public override object Show(Vector3 position, Quaternion rotation)
         {
-            get { return enable; }
-            set { enable = value; }
-        }
-
-        public object Show(Vector3 position, Quaternion rotation)
-        {
-            if (prefab == null)
-                prefab = (GameObject)UnityEngine.Resources.Load(address, typeof(GameObject));
             int columns = (int)pieces.x;
             int rows = (int)pieces.y;
             GameObject[] shown = new GameObject[columns * rows];
@@ -75,7 +70,7 @@ namespace Extensions.Resources.Particles
                 for (int row = 0; row < rows; row++)
                 {
                     Vector3 place = new Vector3((column - (columns - 1) / 2f) * (pieceSize.x + spacing), (row - (rows - 1) / 2f) * (pieceSize.y + spacing), 0f);
-                    GameObject piece = (GameObject)Object.Instantiate(prefab, position + offset + rotation * place, rotation);
+                    GameObject piece = (GameObject)Object.Instantiate(Prefab, position + offset + rotation * place, rotation);
                     piece.transform.localScale = Vector3.Scale(piece.transform.localScale, new Vector3(pieceSize.x, pieceSize.y, 1f));
                     if (piece.renderer != null)
                     {
