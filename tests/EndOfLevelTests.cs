@@ -108,7 +108,7 @@ public class EndOfLevelTests
         World.Run(GetType(), nameof(SecondLevelIsOpen), prefs);
     }
 
-    public void SecondLevelIsOpen(string prefs)
+    internal void SecondLevelIsOpen(string prefs)
     {
         Game game = new Game(new Player.Options { PrefsPath = prefs });
         List<string> output = game.Run("tap 400 350\ntap 200 250\nwait 1\nlook");

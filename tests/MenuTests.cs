@@ -48,7 +48,7 @@ public class MenuTests
         World.Run(GetType(), nameof(StartsSilent), prefs);
     }
 
-    public void StartsSilent(string prefs)
+    internal void StartsSilent(string prefs)
     {
         Game game = new Game(new Player.Options { PrefsPath = prefs });
         List<string> output = game.Run("look");

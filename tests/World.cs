@@ -44,7 +44,7 @@ public static class World
         Type fresh = tests.GetType(type.FullName);
         try
         {
-            fresh.GetMethod(method).Invoke(Activator.CreateInstance(fresh), arguments);
+            fresh.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(Activator.CreateInstance(fresh), arguments);
         }
         catch (TargetInvocationException e)
         {
