@@ -157,30 +157,30 @@ public class LevelChooser : Window
         scaler.Resize(ref map);
 
         float width = item.Size.Width, height = item.Size.Height;
+        Rect element = scaler.GetScaledRectangle();
+        Vector2 scale = new Vector2(element.width / width, element.height / height);
         float button = height / 7f, gap = button / 3f;
         float gridX = (width - ButtonsCount[0] * button - (ButtonsCount[0] - 1) * gap) / 2f;
         float gridY = (height - ButtonsCount[1] * button - (ButtonsCount[1] - 1) * gap) / 2f;
         levelRects = new Rect[LevelsInStage];
         for (int level = 0; level < LevelsInStage; level++)
-            levelRects[level] = Place(new Rect(gridX + level % ButtonsCount[0] * (button + gap), gridY + level / ButtonsCount[0] * (button + gap), button, button));
-        stageRect = Place(new Rect((width - button) / 2f, gap, button, button));
-        backRect = Place(new Rect(gap, height - gap - button, button, button));
-        nextRect = Place(new Rect(width - gap - button, height - gap - button, button, button));
+            levelRects[level] = Place(element, scale, new Rect(gridX + level % ButtonsCount[0] * (button + gap), gridY + level / ButtonsCount[0] * (button + gap), button, button));
+        stageRect = Place(element, scale, new Rect((width - button) / 2f, gap, button, button));
+        backRect = Place(element, scale, new Rect(gap, height - gap - button, button, button));
+        nextRect = Place(element, scale, new Rect(width - gap - button, height - gap - button, button, button));
         float point = button / 3f;
         int stages = Info.LevelController.CountOfStages;
         pointRects = new Rect[stages];
         for (int i = 0; i < stages; i++)
-            pointRects[i] = Place(new Rect((width - (2 * stages - 1) * point) / 2f + 2 * i * point, height - gap - (button + point) / 2f, point, point));
+            pointRects[i] = Place(element, scale, new Rect((width - (2 * stages - 1) * point) / 2f + 2 * i * point, height - gap - (button + point) / 2f, point, point));
     }
 
     /// <summary>
-    /// A rectangle in the map's pixels, where it lands on the screen.
+    /// A rectangle in the map's pixels, where it lands on the screen: the map lands on element, at
+    /// scale screen pixels to one of its own.
     /// </summary>
-    private Rect Place(Rect rect)
+    private static Rect Place(Rect element, Vector2 scale, Rect rect)
     {
-        Rect element = scaler.GetScaledRectangle();
-        ITextureResolutionItem item = LevelMap[Info.LevelController.CURRENT_STAGE][SCREEEN_FORMAT];
-        float x = element.width / item.Size.Width, y = element.height / item.Size.Height;
-        return new Rect(element.x + rect.x * x, element.y + rect.y * y, rect.width * x, rect.height * y);
+        return new Rect(element.x + rect.x * scale.x, element.y + rect.y * scale.y, rect.width * scale.x, rect.height * scale.y);
     }
 }

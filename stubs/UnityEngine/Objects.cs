@@ -95,10 +95,8 @@ namespace UnityEngine
             copy.activeSelf = source.activeSelf;
             map[source] = copy;
             map[source.transform] = copy.transform;
-            copy.transform.SetLocal(source.transform);
             copy.transform.parent = parent;
-            if (parent != null)
-                copy.transform.SetLocal(source.transform);
+            copy.transform.SetLocal(source.transform);
             foreach (Component c in source.components)
                 if (!(c is Transform))
                     map[c] = copy.Attach((Component)Activator.CreateInstance(c.GetType(), true), false);
