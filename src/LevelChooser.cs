@@ -91,6 +91,7 @@ public class LevelChooser : Window
                 if (open)
                 {
                     Main.Player.PlaySound(SourceType.ClickSource, ClipType.ButtonClick);
+                    TouchController.NextTouched = false;
                     Hide();
                     if (OnLevelChoosed != null)
                         OnLevelChoosed(level);

@@ -81,6 +81,7 @@ public partial class Main: MonoBehaviour
 	private LevelChooser levelChooser;
 	private PauseMenu pauseMenu;
 	private PlayWithWindow _PlayWidthWindow;
+	private bool heroChosen;
 
 	private GUITexture StartScreenAllSoundOff;
 
@@ -326,7 +327,10 @@ public partial class Main: MonoBehaviour
 	{
 		// The iPhones and iPod touches before the iPhone 4 get the lighter effects.
 		if (iPhone.generation >= iPhoneGeneration.iPhone && iPhone.generation <= iPhoneGeneration.iPodTouch3Gen)
+		{
 			THIS.particleController.SetMode(ParticleModeType._3G);
+			EffectsOff = true;
+		}
 	}
 
 	private void UpdateValues()
@@ -465,7 +469,7 @@ public partial class Main: MonoBehaviour
 				THIS.StartWindow.Hide();
 				// The sex picker is shown only on the first play; later plays go straight to level
 				// select.
-				if (THIS._PlayWidthWindow.Showed)
+				if (THIS.heroChosen)
 					THIS.levelChooser.Show();
 				else
 					THIS._PlayWidthWindow.Show();
@@ -532,6 +536,7 @@ public partial class Main: MonoBehaviour
 	private void _PlayWidthWindow_OnChoosed(Hippo.HippoSex Sex)
 	{
 		Hippo.DefaultSex = Sex;
+		heroChosen = true;
 	}
 
 	private void GameWinWindow_OnShow()

@@ -37,6 +37,18 @@ public class ChooserTests
     }
 
     [Fact]
+    public void ATapOnALevelDoesNotAlsoTapTheNewLevelUnderIt()
+    {
+        if (World.Isolate(this)) return;
+        Level level = new Level();
+        Game game = new Game();
+        level.Grass(HippoObjectType.TriangleGrass, Main.Camera.ScreenToWorldPoint(new Vector3(120f, 330f, 10f)));
+        List<string> output = game.StartLevel();
+        Assert.True(Level.Loaded("Grass").active);
+        Assert.DoesNotContain(output, line => line.StartsWith("sound: Sounds/Hippo_Grass_"));
+    }
+
+    [Fact]
     public void AScreenSizeChangeLaysTheWindowsOutInTheNewFormat()
     {
         if (World.Isolate(this)) return;

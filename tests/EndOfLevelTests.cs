@@ -147,22 +147,38 @@ public class EndOfLevelTests
         Assert.Equal(new[] { "levelChooser" }, game.Windows);
     }
 
-    [Fact]
-    public void OnA3GDeviceTheHouseEffectIsTheAnimatedWindow()
+    /// <summary>On an iPhone 3G: level 1 started and the hippo at its house.</summary>
+    private static Game HomeOnA3GDevice()
     {
-        if (World.Isolate(this)) return;
         Level level = new Level();
         level.Hippo(new Vector3(-1f, 0f, 0f));
         level.House(new Vector3(0f, 0f, 0f));
         Game game = new Game(new Player.Options { PrefsPath = World.TempPrefs(), Platform = RuntimePlatform.IPhonePlayer, Generation = iPhoneGeneration.iPhone3G });
-        Assert.Equal(ParticleModeType._3G, Main.Particles.CurrentMode);
         game.StartLevel();
         Touch("Hippo", "House");
+        return game;
+    }
+
+    [Fact]
+    public void OnA3GDeviceTheHouseEffectIsTheAnimatedWindow()
+    {
+        if (World.Isolate(this)) return;
+        Game game = HomeOnA3GDevice();
+        Assert.Equal(ParticleModeType._3G, Main.Particles.CurrentMode);
         List<string> output = game.Run("wait 0.1\nlook");
         Assert.DoesNotContain("load prefab: Particles/HouseParticle", output);
         Assert.Contains("house3GAnimationWindow", game.Windows);
         Assert.Contains(output, line => line.StartsWith("  gui texture Textures/800_480/3G_Effect"));
         game.Run("wait 1.2");
         Assert.DoesNotContain("house3GAnimationWindow", game.Windows);
+    }
+
+    [Fact]
+    public void OnA3GDeviceTheHouseEffectGoesWhenTheGameReturns()
+    {
+        if (World.Isolate(this)) return;
+        Game game = HomeOnA3GDevice();
+        game.Run("wait 0.1\nkey Escape\nwait 0.3\ntap 60 165\nwait 0.3");
+        Assert.Equal(new[] { "GameWindow" }, game.Windows);
     }
 }

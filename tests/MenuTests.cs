@@ -109,6 +109,17 @@ public class MenuTests
     }
 
     [Fact]
+    public void ALaterPlayKeepsTheHeroLookChosenInThePauseMenu()
+    {
+        if (World.Isolate(this)) return;
+        Game game = new Game();
+        game.StartLevel();
+        game.Run("key Escape\nwait 0.4\ntap 60 410\ntap 60 225\ntap 57 423\n" + PlayButton + "\nwait 1");
+        Assert.Equal(Hippo.HippoSex.Girl, Hippo.DefaultSex);
+        Assert.Equal(new[] { "levelChooser" }, game.Windows);
+    }
+
+    [Fact]
     public void ChoosingLevelOneStartsItWithThePauseButtonAndTheTiltBackground()
     {
         if (World.Isolate(this)) return;
