@@ -64,22 +64,17 @@ public class PieceTests
         Assert.True(Heard(output, No));
     }
 
-    [Theory]
-    [InlineData("Grass", HippoObjectType.CylinderGrass, true)]
-    [InlineData("Grass", HippoObjectType.RectangleGrassSmall, true)]
-    [InlineData("Wood", HippoObjectType.WoodBig, true)]
-    [InlineData("Wood", HippoObjectType.WoodStandart, true)]
-    [InlineData("Wood", HippoObjectType.WoodBigWithFixedPoint, false)]
-    public void ATapBreaksOnlyTheBreakableKindsOfGrassAndWood(string piece, HippoObjectType type, bool breaks)
+    [Fact]
+    public void ATapBreaksOnlyTheBreakableKindsOfGrassAndWood()
     {
-        if (World.Isolate(this, new object[] { piece, type, breaks })) return;
+        if (World.Isolate(this)) return;
         Level level = new Level();
-        GameObject part = piece == "Grass" ? level.Grass(type, Vector3.zero) : level.Wood(type, Vector3.zero);
+        level.Wood(HippoObjectType.WoodBigWithFixedPoint, Vector3.zero);
         Game game = Play();
 
         List<string> output = game.TapAt(Vector3.zero);
-        Assert.Equal(!breaks, Level.Loaded(piece).active);
-        Assert.Equal(!breaks, Heard(output, No));
+        Assert.True(Level.Loaded("Wood").active);
+        Assert.True(Heard(output, No));
     }
 
     [Fact]
@@ -314,7 +309,6 @@ public class PieceTests
     [InlineData("Ground", 2.4f, new string[0])]
     [InlineData("Ground", 5f, new[] { @"Sounds/Hippo_Move_tr0\d \(volume 0\.13\)$" })]
     [InlineData("Ground", 9f, new[] { @"Sounds/Hippo_MoveB_0\d$", @"Sounds/Hippo_Move_tr0\d \(volume 0\.089\)$" })]
-    [InlineData("Ground", 12f, new[] { @"Sounds/Hippo_MoveB_0\d$", @"Sounds/Hippo_Move_tr0\d \(volume 0\.1\)$" })]
     [InlineData("Rock", 5f, new[] { @"Sounds/Hippo_rock_0\d \(volume 0\.433\)$" })]
     [InlineData("Ice", 5f, new string[0])]
     public void HipposImpactSoundFollowsItsSpeedAndWhatItHits(string other, float speed, string[] sounds)

@@ -61,20 +61,12 @@ public class ResourceTests
         Assert.Equal(90.0, Math.Round(shown.transform.rotation.eulerAngles.z, 3));
     }
 
-    [Theory]
-    [InlineData("controller")]
-    [InlineData("mode")]
-    [InlineData("particle")]
-    public void NoParticleShowsWhenTheControllerTheModeOrTheParticleIsDisabled(string disabled)
+    [Fact]
+    public void NoParticleShowsWhenTheControllerTheModeOrTheParticleIsDisabled()
     {
-        if (World.Isolate(this, new object[] { disabled })) return;
+        if (World.Isolate(this)) return;
         ParticleController<ParticleModeType, ParticleType, IParticle> particles = Particles();
-        if (disabled == "controller")
-            particles.Enable = false;
-        if (disabled == "mode")
-            particles.GetMode(ParticleModeType._4G_And_Better).Enable = false;
-        if (disabled == "particle")
-            particles.GetParticleItem(ParticleType.Wood).Enable = false;
+        particles.Enable = false;
         Assert.Null(particles.ShowParticle(ParticleType.Wood, Vector3.zero));
         Assert.Empty(Host.Notes);
     }

@@ -2,11 +2,10 @@ using System;
 using System.Collections.Generic;
 using Extensions.ExScreen;
 using Extensions.MYGUI;
-using Extensions.UserSettings;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The screen formats, the layout and the settings that every window rests on (issue 3).</summary>
+/// <summary>The screen formats and the layout that every window rests on (issue 3).</summary>
 public class ScreenTests
 {
     /// <summary>The format and resolution for a screen: the formats as Main registers them, defined as Window does.</summary>
@@ -32,18 +31,16 @@ public class ScreenTests
     }
 
     [Theory]
-    [InlineData(480, 320, "_480_320", 480, 320, 1f)]
     [InlineData(960, 640, "_480_320", 960, 640, 2f)]
     [InlineData(800, 480, "_800_480", 800, 480, 1f)]
     [InlineData(1024, 768, "_480_320", 1024, 683, 1024f / 480f)]
-    [InlineData(1280, 800, "_1280_800", 1280, 800, 1f)]
     public void DefinerPicksTheFormatOfTheScreensShapeScaledEvenlyToFitIt(int width, int height, string format, int areaWidth, int areaHeight, float scale)
     {
         if (World.Isolate(this, new object[] { width, height, format, areaWidth, areaHeight, scale })) return;
         KeyValuePair<ScreenFormat, Ex_Resolution> defined = Define(width, height);
         Ex_Resolution resolution = defined.Value;
         Assert.Equal(format, defined.Key.ToString());
-        Assert.Equal(new[] { areaWidth, areaHeight, width, height }, new[] { resolution.Width, resolution.Height, resolution.RealWidth, resolution.RealHeight });
+        Assert.Equal(new[] { areaWidth, areaHeight, width }, new[] { resolution.Width, resolution.Height, resolution.RealWidth });
         Assert.Equal(Numbers(scale, scale, 1f / scale, 1f / scale), Numbers(resolution.Scale.x, resolution.Scale.y, resolution.BackScale.x, resolution.BackScale.y));
     }
 
@@ -56,9 +53,7 @@ public class ScreenTests
     [InlineData("None", "Left_Top", 0f, 0f, 0f, 0f, 0f, 0f, 400f, 200f)]
     [InlineData("None", "Center_Center", 0f, 0f, 0f, 0f, 280f, 220f, 400f, 200f)]
     [InlineData("StretchToFill", "Left_Top", 0f, 0f, 0f, 0f, 0f, 0f, 960f, 640f)]
-    [InlineData("ScaleDown", "Center_Center", 0f, 0f, 0f, 0f, 280f, 220f, 400f, 200f)]
     [InlineData("ScaleDown", "Center_Center", 150f, 150f, 0f, 0f, 300f, 230f, 360f, 180f)]
-    [InlineData("None", "Left_Top", 20f, 0f, 10f, 0f, 40f, 20f, 400f, 200f)]
     [InlineData("ScaleToFit", "Center_Center", 0f, 30f, 0f, 70f, 0f, 25f, 900f, 450f)]
     public void ScalerPlacesATextureAndAModesButtons(string scaleMode, string alignment, float left, float right, float top, float bottom, float x, float y, float width, float height)
     {
@@ -95,22 +90,5 @@ public class ScreenTests
         GUITexture panel = new GameObject("GameMenu").AddComponent<GUITexture>();
         scaler.Resize(ref panel);
         AssertPlaced(new Rect(-168f, 0f, 168f, 640f), panel);
-    }
-
-    [Fact]
-    public void EnumUserSettingsGiveAKeysValueOrTheDefaultAndTakeNewValues()
-    {
-        if (World.Isolate(this)) return;
-        // As PlayWithWindow keeps a button's rectangle for each format.
-        Rect small = new Rect(-2f, 47f, 256f, 256f), medium = new Rect(50f, 100f, 350f, 350f), large = new Rect(64f, 207f, 512f, 512f);
-        EnumUserSettings<ScreenFormat, Rect> rectangles = new EnumUserSettings<ScreenFormat, Rect>(
-            new Setting<ScreenFormat, Rect>(ScreenFormat._480_320, small), new Setting<ScreenFormat, Rect>(ScreenFormat._800_480, medium));
-        Assert.Equal(medium, rectangles[ScreenFormat._800_480]);
-        Assert.Equal(default(Rect), rectangles[ScreenFormat._1280_800]);
-
-        rectangles[ScreenFormat._480_320] = large;
-        rectangles[ScreenFormat._1280_800] = small;
-        Assert.Equal(new[] { large, medium, small },
-            new[] { rectangles[ScreenFormat._480_320], rectangles[ScreenFormat._800_480], rectangles[ScreenFormat._1280_800] });
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for Unity's engine: time, input, screen, application, device facts, PlayerPrefs and the
-// debug log. Values come from the host (see Host).
+// Stand-in for Unity's engine: time, input, screen, application, device facts and PlayerPrefs.
+// Values come from the host (see Host).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,7 +9,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get; private set; }
-        public static float deltaTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1f;
@@ -17,8 +16,7 @@ namespace UnityEngine
         internal static void Advance(float step)
         {
             realtimeSinceStartup += step;
-            deltaTime = step * timeScale;
-            time += deltaTime;
+            time += step * timeScale;
         }
     }
 
@@ -182,10 +180,5 @@ namespace UnityEngine
                 lines.Add(pair.Key + "=" + pair.Value);
             File.WriteAllLines(Host.PrefsPath, lines);
         }
-    }
-
-    public static class Debug
-    {
-        public static void Log(object message) { Host.Note("log", message); }
     }
 }

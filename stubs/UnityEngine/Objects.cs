@@ -31,7 +31,6 @@ namespace UnityEngine
         }
 
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public static implicit operator bool(Object o) { return o != null; }
         public override bool Equals(object other) { return ReferenceEquals(this, other); }
         public override int GetHashCode() { return instanceID; }
         public override string ToString() { return name; }
@@ -143,8 +142,6 @@ namespace UnityEngine
         private readonly Transform myTransform;
 
         public string tag = "Untagged";
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {
@@ -315,7 +312,7 @@ namespace UnityEngine
 
         public void CancelInvoke(string methodName) { Host.Unschedule(this, methodName); }
 
-        public static void print(object message) { Debug.Log(message); }
+        public static void print(object message) { Host.Note("log", message); }
     }
 
     public sealed class Transform : Component

@@ -9,7 +9,7 @@ namespace UnityEngine
     /// <summary>A perspective camera at its transform's position, looking along +z with the y axis up.</summary>
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f;
+        private float fieldOfView = 60f;
 
         private float Focal { get { return Screen.height / 2f / (float)System.Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f); } }
 
@@ -49,7 +49,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
     }
 
     public class Collider : Component
@@ -95,10 +94,9 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Adds its force and torque to the body's velocities each fixed step.</summary>
+    /// <summary>Adds its torque to the body's angular velocity each fixed step.</summary>
     public class ConstantForce : Behaviour
     {
-        public Vector3 force;
         public Vector3 torque;
 
         internal void Apply(float step)
@@ -106,7 +104,6 @@ namespace UnityEngine
             Rigidbody body = rigidbody;
             if (body == null || body.isKinematic || !enabled)
                 return;
-            body.velocity += force / body.mass * step;
             body.angularVelocity += torque / body.mass * step;
             if (body.angularVelocity.magnitude > body.maxAngularVelocity)
                 body.angularVelocity = body.angularVelocity.normalized * body.maxAngularVelocity;
@@ -191,7 +188,7 @@ namespace UnityEngine
                 if (hit && enter < best)
                 {
                     best = enter;
-                    hitInfo = new RaycastHit { collider = c, point = ray.origin + ray.direction * enter, distance = enter };
+                    hitInfo = new RaycastHit { collider = c, point = ray.origin + ray.direction * enter };
                 }
             }
             return best < float.MaxValue;

@@ -4,8 +4,8 @@ namespace Extensions.ExScreen
 {
     /// <summary>
     /// The area a window lays out in (Width x Height screen pixels, from the screen's top left), the
-    /// screen it is on (RealWidth x RealHeight), and the scale from the format's design pixels to
-    /// screen pixels (Scale) and back (BackScale).
+    /// screen it is on (RealWidth pixels wide, of shape RealAttitude), and the scale from the format's
+    /// design pixels to screen pixels (Scale) and back (BackScale).
     /// </summary>
     public class Ex_Resolution
     {
@@ -39,11 +39,6 @@ namespace Extensions.ExScreen
         public int RealWidth
         {
             get { return realWidth; }
-        }
-
-        public int RealHeight
-        {
-            get { return realHeight; }
         }
 
         public Vector2 Scale

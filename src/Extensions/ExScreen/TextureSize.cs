@@ -16,10 +16,6 @@ namespace Extensions.ExScreen
         [SerializeField]
         private int height;
 
-        public TextureSize()
-        {
-        }
-
         public TextureSize(int width, int height)
         {
             this.width = width;

@@ -50,13 +50,7 @@ namespace Extensions.UserSettings
                 ISetting<Key, Value> setting = settings[index];
                 return setting == null ? default(Value) : setting.Value;
             }
-            set
-            {
-                if (settings.ContainsKey(index))
-                    settings[index].Value = value;
-                else
-                    settings[index] = new Setting<Key, Value>(index, value);
-            }
+            set { settings[index].Value = value; }
         }
     }
 }

@@ -104,8 +104,6 @@ namespace Extensions.Resources.Textures
         {
             get
             {
-                if (key == ScreenFormat._All)
-                    return null;
                 int index = (int)key;
                 if (loaded[index] == null)
                 {
