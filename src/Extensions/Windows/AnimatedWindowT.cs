@@ -1,65 +1,23 @@
 using Extensions.ExScreen;
 using Extensions.Resources.Textures;
-using UnityEngine;
 
 namespace Extensions.Windows
 {
     /// <summary>
     /// Анимированное окно
-    /// The animation plays on each show; when it stops, the window and its buttons are back (unlike
-    /// AnimatedWindowTHideAfterAnimate, which hides then).
+    /// The animation plays on each show, as in AnimatedWindowTHideAfterAnimate, but when it stops the
+    /// window stays: its background and buttons are back.
     /// </summary>
-    public class AnimatedWindowT : WindowTextured
+    public class AnimatedWindowT : AnimatedWindowTHideAfterAnimate
     {
-        private IBackgroundAnimator animator;
-        private readonly IBackgroundAnimator emptyAnimator;
-
         public AnimatedWindowT(IScreenIndexableTexture texture, Ex_Resolution resolution, IBackgroundAnimator emptyAnimator)
-            : base(texture, resolution)
+            : base(texture, resolution, emptyAnimator)
         {
-            this.emptyAnimator = emptyAnimator;
-            OnShow += AnimatedWindow_OnShow;
-            OnResized += AnimatedWindow_OnResized;
         }
 
-        private void AnimatedWindow_OnShow()
-        {
-            if (animator == null)
-            {
-                animator = emptyAnimator.NEW(scaler.GetScaledRectangle(), background.texture as Texture2D);
-                animator.AnimationStart += animator_AnimationStart;
-                animator.AnimationStop += animator_AnimationStop;
-                animator.Start();
-            }
-            else
-                animator.Start(scaler.GetScaledRectangle());
-        }
-
-        private void animator_AnimationStart()
-        {
-            background.enabled = false;
-        }
-
-        private void animator_AnimationStop()
+        protected override void animator_AnimationStop()
         {
             background.enabled = true;
-        }
-
-        private void AnimatedWindow_OnResized()
-        {
-            if (animator != null)
-                animator.Update(scaler.GetScaledRectangle());
-        }
-
-        /// <summary>
-        /// The buttons work once the animation is over.
-        /// </summary>
-        public override void OnGUI()
-        {
-            if (animator.Animated)
-                animator.Animate();
-            else
-                base.OnGUI();
         }
     }
 }

@@ -38,7 +38,7 @@ namespace Extensions.Windows
             }
         }
 
-        void animator_AnimationStop()
+        protected virtual void animator_AnimationStop()
         {
             Hide();
         }
