@@ -125,8 +125,7 @@ namespace UnityEngine
 
         public bool HitTest(Vector3 screenPosition)
         {
-            Rect r = GetScreenRect();
-            return screenPosition.x >= r.x && screenPosition.x < r.xMax && screenPosition.y >= r.y && screenPosition.y < r.yMax;
+            return GetScreenRect().Contains(screenPosition);
         }
     }
 

@@ -106,7 +106,7 @@ namespace UnityEngine
                 fixedTime -= Time.fixedDeltaTime;
                 foreach (MonoBehaviour b in Running())
                     Call(b, "FixedUpdate");
-                foreach (ConstantForce f in Physics.Forces())
+                foreach (ConstantForce f in Components<ConstantForce>())
                     f.Apply(Time.fixedDeltaTime);
             }
             foreach (MonoBehaviour b in Running())
@@ -140,32 +140,17 @@ namespace UnityEngine
 
         private static List<MonoBehaviour> Running()
         {
-            List<MonoBehaviour> list = new List<MonoBehaviour>();
-            foreach (GameObject go in objects.ToArray())
-                if (go.activeSelf && go.InScene)
-                    foreach (Component c in go.components)
-                    {
-                        MonoBehaviour b = c as MonoBehaviour;
-                        if (b != null && b.enabled && b.awoken)
-                            list.Add(b);
-                    }
-            return list;
+            return Components<MonoBehaviour>().FindAll(b => b.enabled && b.awoken);
         }
 
-        /// <summary>The components of a kind on the scene's active objects, for the host to show.</summary>
+        /// <summary>The components of a kind on the scene's active objects, for the frame, physics and the host to show.</summary>
         public static List<T> Components<T>()
         {
             List<T> list = new List<T>();
-            foreach (GameObject go in SceneObjects())
-                list.AddRange(go.GetComponents<T>());
-            return list;
-        }
-
-        internal static IEnumerable<GameObject> SceneObjects()
-        {
             foreach (GameObject go in objects.ToArray())
                 if (go.activeSelf && go.InScene)
-                    yield return go;
+                    list.AddRange(go.GetComponents<T>());
+            return list;
         }
 
         internal static void Schedule(MonoBehaviour target, string method, float delay)

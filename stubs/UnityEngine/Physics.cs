@@ -144,19 +144,9 @@ namespace UnityEngine
 
     public static class Physics
     {
-        private static IEnumerable<Collider> Colliders()
+        private static List<Collider> Colliders()
         {
-            foreach (GameObject go in Host.SceneObjects())
-                foreach (Collider c in go.GetComponents<Collider>())
-                    if (c.enabled)
-                        yield return c;
-        }
-
-        internal static IEnumerable<ConstantForce> Forces()
-        {
-            foreach (GameObject go in Host.SceneObjects())
-                foreach (ConstantForce f in go.GetComponents<ConstantForce>())
-                    yield return f;
+            return Host.Components<Collider>().FindAll(c => c.enabled);
         }
 
         /// <summary>The nearest box that the ray enters.</summary>
