@@ -10,8 +10,7 @@ public class EndOfLevelTests
 
     private static void Touch(string piece, string other)
     {
-        GameObject target = Level.Loaded(other);
-        Host.Send(Level.Loaded(piece), "OnCollisionEnter", new Collision(target.GetComponent<Collider>(), new ContactPoint(target.transform.position, -Vector3.right)));
+        Host.Send(Level.Loaded(piece), "OnCollisionEnter", Level.Hit(Level.Loaded(other), -Vector3.right));
     }
 
     private static Game StartWith(string prefs, bool lite, int openLevels, string levelPath, params string[] pieces)

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -13,18 +12,6 @@ public class PieceTests
         Game game = new Game();
         game.StartLevel();
         return game;
-    }
-
-    private static Collision Hit(GameObject other, Vector3 normal)
-    {
-        return new Collision(other.GetComponent<Collider>(), new ContactPoint(other.transform.position, normal));
-    }
-
-    /// <summary>A point of the world, where the camera shows it, in the player's coordinates.</summary>
-    private static string At(Vector3 world)
-    {
-        Vector3 p = Main.Camera.WorldToScreenPoint(world);
-        return string.Format(CultureInfo.InvariantCulture, "{0} {1}", p.x, Screen.height - p.y);
     }
 
     /// <summary>The copy of a particle prefab shown in the scene, or null.</summary>
@@ -145,7 +132,7 @@ public class PieceTests
 
         body.rigidbody.velocity = new Vector3(0f, -speed, 0f);
         game.Run("wait 0.02");
-        Host.Send(body, "OnCollisionEnter", Hit(Level.Loaded("Ground"), Vector3.up));
+        Host.Send(body, "OnCollisionEnter", Level.Hit(Level.Loaded("Ground"), Vector3.up));
         List<string> sounds = Game.Sounds(game.Run("wait 0.02"));
         Assert.Equal(sound != null, Heard(sounds, sound ?? "sound: "));
     }
@@ -160,7 +147,7 @@ public class PieceTests
         Game game = Play();
         GameObject hippo = Level.Loaded("Hippo"), cage = Level.Loaded("Cage");
 
-        Host.Send(cage, "OnCollisionEnter", Hit(hippo, Vector3.up));
+        Host.Send(cage, "OnCollisionEnter", Level.Hit(hippo, Vector3.up));
         game.Run("wait 0.02");
         Assert.False(hippo.active);
         Assert.Same(cage.transform, hippo.transform.parent);
@@ -186,7 +173,7 @@ public class PieceTests
         GameObject red = Level.Loaded("RED"), cage = Level.Loaded("Cage");
         Cage script = cage.GetComponent<Cage>();
 
-        Host.Send(cage, "OnCollisionEnter", Hit(red, Vector3.up));
+        Host.Send(cage, "OnCollisionEnter", Level.Hit(red, Vector3.up));
         game.Run("wait 0.02");
         Assert.False(red.active);
         Assert.False(script.EmptyTexture.active);
@@ -208,12 +195,12 @@ public class PieceTests
         GameObject bomb = Level.Loaded("Bomb");
         Extensions.Audio.IAudioSource fuse = Main.Player.GetSource(SourceType.BombSource);
 
-        List<string> output = game.Run("press " + At(bomb.transform.position));
+        List<string> output = game.Run("press " + Game.At(bomb.transform.position));
         Assert.Contains("sound: Sounds/sparkler", output);
         Assert.True(fuse.isPlaying && fuse.loop);
         Assert.True(bomb.rigidbody.isKinematic);
 
-        game.Run("move " + At(new Vector3(1f, 1f, 0f)) + "\nrelease\nwait 0.02");
+        game.Run("move " + Game.At(new Vector3(1f, 1f, 0f)) + "\nrelease\nwait 0.02");
         Assert.InRange(bomb.transform.position.x, 0.8f, 1.2f);
         Assert.InRange(bomb.transform.position.y, 0.8f, 1.2f);
         Assert.False(bomb.rigidbody.isKinematic);
@@ -284,7 +271,7 @@ public class PieceTests
         bomb.rigidbody.velocity = new Vector3(0f, -bombSpeed, 0f);
         rock.rigidbody.velocity = new Vector3(0f, rockSpeed, 0f);
         game.Run("wait 0.02");
-        Host.Send(bomb, "OnCollisionEnter", Hit(rock, Vector3.up));
+        Host.Send(bomb, "OnCollisionEnter", Level.Hit(rock, Vector3.up));
         List<string> output = game.Run("wait 0.04");
         Assert.Equal(!explodes, bomb.active);
         Assert.Equal(explodes, Heard(output, "sound: Sounds/Explosion_Bomb"));
@@ -299,9 +286,9 @@ public class PieceTests
         Game game = Play();
         Hippo hippo = Level.Loaded("Hippo").GetComponent<Hippo>();
 
-        game.Run("press " + At(new Vector3(3f, 0f, 0f)) + "\nwait 0.1");
+        game.Run("press " + Game.At(new Vector3(3f, 0f, 0f)) + "\nwait 0.1");
         Assert.True(hippo.eyeLeft.localPosition.x > -0.134f && hippo.eyeRight.localPosition.x > 0.134f);
-        game.Run("move " + At(new Vector3(-3f, 0f, 0f)) + "\nwait 0.1");
+        game.Run("move " + Game.At(new Vector3(-3f, 0f, 0f)) + "\nwait 0.1");
         Assert.True(hippo.eyeLeft.localPosition.x < -0.134f && hippo.eyeRight.localPosition.x < 0.134f);
     }
 
@@ -322,7 +309,7 @@ public class PieceTests
 
         hippo.rigidbody.velocity = new Vector3(0f, -speed, 0f);
         game.Run("wait 0.02");
-        Host.Send(hippo, "OnCollisionEnter", Hit(Level.Loaded(other), Vector3.up));
+        Host.Send(hippo, "OnCollisionEnter", Level.Hit(Level.Loaded(other), Vector3.up));
         List<string> heard = Game.Sounds(game.Run("wait 0.02"));
         Assert.Equal(sounds.Length, heard.Count);
         for (int i = 0; i < sounds.Length; i++)
@@ -339,7 +326,7 @@ public class PieceTests
         Game game = Play();
         GameObject hippo = Level.Loaded("Hippo");
 
-        Host.Send(hippo, "OnCollisionEnter", Hit(Level.Loaded("House"), -Vector3.right));
+        Host.Send(hippo, "OnCollisionEnter", Level.Hit(Level.Loaded("House"), -Vector3.right));
         List<string> output = game.Run("wait 1.4");
         Assert.True(Heard(output, "sound: Sounds/Hippo_Home_0"));
         Assert.NotNull(Particle("Particles/HouseParticle"));
@@ -417,7 +404,7 @@ public class PieceTests
         if (otherSpeed > 0f)
             other.rigidbody.velocity = new Vector3(0f, -otherSpeed, 0f);
         Host.Send(ice.transform.FindChild("IceTrigger").gameObject, "OnTriggerEnter", other.GetComponent<Collider>());
-        Host.Send(ice, "OnCollisionEnter", Hit(other, Vector3.up));
+        Host.Send(ice, "OnCollisionEnter", Level.Hit(other, Vector3.up));
         List<string> output = game.Run("wait 0.02");
         Assert.Equal(breaks, ice == null);
         Assert.Equal(breaks, Heard(output, "sound: Sounds/Hippo_ice_0"));
@@ -438,7 +425,7 @@ public class PieceTests
         Rigidbody ball = Level.Loaded("Ball").rigidbody;
 
         Vector3 normal = new Vector3(normalX, normalY, 0f);
-        Host.Send(Level.Loaded("Spring"), "OnCollisionEnter", Hit(ball.gameObject, normal));
+        Host.Send(Level.Loaded("Spring"), "OnCollisionEnter", Level.Hit(ball.gameObject, normal));
         List<string> output = game.Run("wait 0.5");
         // Strength 100 times the body's mass over one 0.02 s step, against the contact normal.
         Near(throws ? -normal * 100f * 0.02f : Vector3.zero, ball.velocity);

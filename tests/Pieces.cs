@@ -13,6 +13,12 @@ public class Level
         Host.RegisterAsset(path, Root);
     }
 
+    /// <summary>A contact with the other piece, at its place, as the player delivers it.</summary>
+    public static Collision Hit(GameObject other, Vector3 normal)
+    {
+        return new Collision(other.GetComponent<Collider>(), new ContactPoint(other.transform.position, normal));
+    }
+
     /// <summary>The loaded level's copy of a part of this prefab.</summary>
     public static GameObject Loaded(string name)
     {

@@ -93,11 +93,17 @@ public class Game
         return Run("tap 400 350\ntap 200 250\nwait 1\ntap 120 150");
     }
 
+    /// <summary>A point of the world, where the camera shows it, in the player's coordinates.</summary>
+    public static string At(Vector3 world)
+    {
+        Vector3 p = Main.Camera.WorldToScreenPoint(world);
+        return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} {1}", p.x, Screen.height - p.y);
+    }
+
     /// <summary>Taps the screen where the camera shows a point of the world.</summary>
     public List<string> TapAt(Vector3 world)
     {
-        Vector3 p = Main.Camera.WorldToScreenPoint(world);
-        return Run(string.Format(System.Globalization.CultureInfo.InvariantCulture, "tap {0} {1}", p.x, Screen.height - p.y));
+        return Run("tap " + At(world));
     }
 
     public static List<string> Sounds(List<string> output)
