@@ -37,6 +37,17 @@ public class MenuTests
     }
 
     [Fact]
+    public void SoundOnFromTheStartScreenAfterEffectsWentOffInThePauseMenuIsKept()
+    {
+        if (World.Isolate(this)) return;
+        Game game = new Game();
+        game.StartLevel();
+        game.Run("key Escape\nwait 0.4\ntap 60 290\ntap 60 225\ntap 57 423\n" + SoundButton);
+        Assert.True(Main.Player.Effects && Main.Player.Music);
+        Assert.Equal(2, PlayerPrefs.GetInt("Effects") + PlayerPrefs.GetInt("Music"));
+    }
+
+    [Fact]
     public void SoundAndProgressAreRestoredAtTheNextStart()
     {
         if (World.Isolate(this)) return;

@@ -220,15 +220,14 @@ namespace Extensions.Audio
 				return this.sound;
 			}
 			set {
-				// Returns early only when all three switches already equal the value. The Music
-				// setter raises OnSoundChange; the effects field is set directly, so no second
-				// event.
+				// Returns early only when all three switches already equal the value. The Effects
+				// and Music setters each raise OnSoundChange when their own switch changes.
 				if (music == effects && effects == value) {
 					return;
 				}
-				// Assignment runs right to left: sound, then effects, then Music through its
-				// setter.
-				Music = effects = sound = value;
+				// Assignment runs right to left: sound, then Effects and Music through their
+				// setters.
+				Music = Effects = sound = value;
 			}
 		}
 		

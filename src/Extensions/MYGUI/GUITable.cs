@@ -10,8 +10,7 @@ namespace Extensions.MYGUI
    public class GUITable<ModeEnum>  where ModeEnum:IComparable
     {
         /// <summary>
-        /// Passed by ref, so a handler may replace the mode, but the list already holds the value
-        /// from before the call.
+        /// Passed by ref, so a handler may replace the mode; the table keeps the replacement.
         /// </summary>
         public delegate void SetResolutionForAllModesHandler( ref IGUIMode mode);
         #region events
@@ -49,13 +48,13 @@ namespace Extensions.MYGUI
        {
            // should scale mode
            mode=scaling  ? mode.Scale(resolution.Scale) :mode; 
-           // add mode to modes table
-           modes.Add( new KeyValuePair<ModeEnum, IGUIMode> (modeEnum, mode));
            // set mode to all 
             if (SetResolutionForAllModes!=null)
             {
                SetResolutionForAllModes(ref mode);
             }  
+           // add mode to modes table
+           modes.Add( new KeyValuePair<ModeEnum, IGUIMode> (modeEnum, mode));
            
            // The first mode added becomes the current mode.
            if (currentMode == null)
@@ -71,13 +70,13 @@ namespace Extensions.MYGUI
         {
             // should scale mode
             mode = (scale && scaling) ? mode.Scale(resolution.Scale) : mode;
-            // add mode to modes table
-            modes.Add(new KeyValuePair<ModeEnum, IGUIMode>(modeEnum, mode));
             // set mode to all 
             if (SetResolutionForAllModes != null)
             {
                 SetResolutionForAllModes(ref mode);
             }
+            // add mode to modes table
+            modes.Add(new KeyValuePair<ModeEnum, IGUIMode>(modeEnum, mode));
             if (currentMode == null)
             {
                 currentMode = mode;

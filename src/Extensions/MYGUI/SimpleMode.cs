@@ -96,14 +96,13 @@ namespace Extensions.MYGUI
               foreach (ScreenResolutions key in this.bunches.Keys)
               {
                   IBunch[] newBanch = new IBunch[this.bunches[key].Length];
-                  this.bunch = this.bunches[key];
+                  IBunch[] bunch = this.bunches[key];
                   for (int i = 0; i < newBanch.Length; ++i)
                   {
-                      newBanch[i] = this.bunch[i].Scale(scaleVector);
+                      newBanch[i] = bunch[i].Scale(scaleVector);
                   }
                   bunches[key] = newBanch;
               }
-              this.bunch=null;
               // The copy keeps the same current resolution and the root original, so Original
               // still reaches the unscaled mode.
               SimpleMode<ScreenResolutions> sim = new SimpleMode<ScreenResolutions>(bunches);
@@ -122,14 +121,13 @@ namespace Extensions.MYGUI
               foreach (ScreenResolutions key in this.bunches.Keys)
               {
                   IBunch[] newBanch = new IBunch[this.bunches[key].Length];
-                  this.bunch = this.bunches[key];
+                  IBunch[] bunch = this.bunches[key];
                   for (int i = 0; i < newBanch.Length; ++i)
                   {
-                      newBanch[i] = this.bunch[i].Move(moveVector);
+                      newBanch[i] = bunch[i].Move(moveVector);
                   }
                   bunches[key] = newBanch;
               }
-              this.bunch = null;
               SimpleMode<ScreenResolutions> sim = new SimpleMode<ScreenResolutions>(bunches);
               sim._res = _res;
               if (sim.bunches.ContainsKey(_res))

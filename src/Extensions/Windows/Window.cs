@@ -159,13 +159,14 @@ namespace Extensions.Windows
         public void Show()
         {
             // The showed flag makes repeated Show or Hide calls do nothing. Start runs after
-            // OnShow handlers on every show.
+            // OnShow handlers on every show; before the host has started, its Start does that.
             if (!showed)
             {
                 showed = true;
                 if (OnShow != null)
                     OnShow();
-                Start();
+                if (WindowCall.started)
+                    Start();
             }
         }
 

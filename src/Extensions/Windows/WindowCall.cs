@@ -21,14 +21,23 @@ namespace Extensions.Windows
         public static event WindowCallEventHandler OnResized;
 
         /// <summary>
-        /// The loop reads Next after calling each window. A window that hides itself during its
-        /// call unlinks its node and clears Next, which ends the loop early for this frame.
+        /// Set once the host has started the windows shown before it; from then on Show starts
+        /// a window.
+        /// </summary>
+        internal static bool started;
+
+        /// <summary>
+        /// The loops read Next before calling each window, since a window that hides itself during
+        /// its call unlinks its node and clears Next.
         /// </summary>
         private void Update()
         {
             //Обрабатываем окна через пул окон
-            for (WindowsListNode node = WindowsPool.GetFirst; node != null; node = node.Next)
+            for (WindowsListNode node = WindowsPool.GetFirst, next; node != null; node = next)
+            {
+                next = node.Next;
                 node.Current.Update();
+            }
             if (Time.realtimeSinceStartup - time > SCREEN_SIZE_TIME_DETECTION)
             {
                 screenChange();
@@ -38,20 +47,27 @@ namespace Extensions.Windows
 
         private void OnGUI()
         {
-            for (WindowsListNode node = WindowsPool.GetFirst; node != null; node = node.Next)
+            for (WindowsListNode node = WindowsPool.GetFirst, next; node != null; node = next)
+            {
+                next = node.Next;
                 node.Current.OnGUI();
+            }
         }
 
         private void FixedUpdate()
         {
-            for (WindowsListNode node = WindowsPool.GetFirst; node != null; node = node.Next)
+            for (WindowsListNode node = WindowsPool.GetFirst, next; node != null; node = next)
+            {
+                next = node.Next;
                 node.Current.FixedUpdate();
+            }
         }
 
         private void Start()
         {
             for (WindowsListNode node = WindowsPool.GetFirst; node != null; node = node.Next)
                 node.Current.Start();
+            started = true;
         }
 
         private void Awake()
@@ -67,8 +83,11 @@ namespace Extensions.Windows
 
         private void LateUpdate()
         {
-            for (WindowsListNode node = WindowsPool.GetFirst; node != null; node = node.Next)
+            for (WindowsListNode node = WindowsPool.GetFirst, next; node != null; node = next)
+            {
+                next = node.Next;
                 node.Current.LateUpdate();
+            }
         }
 
         private void screenChange()

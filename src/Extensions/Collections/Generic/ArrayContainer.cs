@@ -52,7 +52,7 @@ namespace Extensions.Collections.Generic
 
         public override bool ContainsValue(ContainerValue value) {
             for(int i = 0; i < array.Length; i++) {
-                if (array [i].Equals (value)) {
+                if (object.Equals (array [i], value)) {
                     return true;
                 }
             }
