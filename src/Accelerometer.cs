@@ -67,8 +67,9 @@ public class Accelerometer : MonoBehaviour {
 			CurveBgs[index] = new AnimationCurve(new Keyframe(-NormalizedValue, -speedBackground), new Keyframe(NormalizedValue, speedBackground));
 		}
 		
-		// Handlers are added on every Awake and never removed, so a second instance stacks another
-		// set.
+		// The handlers of an earlier instance (a scene loaded again) are dropped, so the static
+		// methods reach only the live one.
+		_Hide = _Show = _Resize = null;
 		_Hide += delegate {
 			foreach (Transform bg in Bgs) {
 				bg.gameObject.SetActiveRecursively(false);

@@ -258,8 +258,8 @@ public class Bomb : HippoObject, ITeleportable, IOnTouch {
     #region IOnTouch
 
     public void OnTouch() {
-        // Only the first touch grabs the bomb and lights the fuse; later touches play the refusal
-        // sound.
+        // Only the first touch grabs the bomb and lights the fuse, unless it burns from the start;
+        // later touches play the refusal sound.
         if (state == State.NotTouched) {
             camera = TouchController.Camera;
             // set shift value
@@ -270,7 +270,9 @@ public class Bomb : HippoObject, ITeleportable, IOnTouch {
             // start move
             StartMove();
 
-            СountDownToExplosion();
+            if (!Activated) {
+                СountDownToExplosion();
+            }
         } else if (state == State.Touched) {
             Main.Player.PlaySound(SourceType.Elements, ClipType.No);
         }

@@ -76,7 +76,7 @@ class EditorAccelerometer : MonoBehaviour, IAccelerometerInputer
     {
         if (showGUI)
         {
-            GUIStyle style = GUI.skin.label;
+            GUIStyle style = new GUIStyle(GUI.skin.label);
             style.alignment = TextAnchor.MiddleCenter;
             style.normal.textColor = Color.red;
             style.fontSize = 16;

@@ -9,7 +9,7 @@ using Extensions.ExScreen;
 public partial class Main
 {
 	/// <summary>
-	/// Read by GameWindow_OnShow to hide the 3G house effect whenever the game window returns.
+	/// Read by GameWindow_OnShow to hide the 3G house effect when the level is restarted or left.
 	/// </summary>
 	public static bool EffectsOff = false;
 	#region StartScreen

@@ -233,7 +233,8 @@ public partial class Main: MonoBehaviour
 		};
 		pauseMenu.OnBackToGame += pauseMenu_OnBackToGame;
 		pauseMenu.OnBackToMenu += pauseMenu_OnBackToMenu;
-		pauseMenu.OnShow += GameWindow_OnShow;
+		pauseMenu.OnRestart += GameWindow_OnShow;
+		pauseMenu.OnBackToMenu += GameWindow_OnShow;
 
 		GameWinWindow = new AnimatedWindowT(GameWinTexture, resolution, BackgroundAnimator.CREATER(2f, GAME_WIN_OVER_TIME));
 		GameWinWindow.Scaler.scaleMode = Scaler.ScaleMode.ScaleDown;
@@ -295,8 +296,8 @@ public partial class Main: MonoBehaviour
 
 	public static void game_Over()
 	{
-		// Delayed by 1.5 s; GameWindow_OnShow cancels this call by name, so the name must match
-		// Game_Over_Show.
+		// Delayed by 1.5 s of game time, which stops while paused; GameWindow_OnShow cancels this
+		// call by name, so the name must match Game_Over_Show.
 		THIS.Invoke("Game_Over_Show", 1.5f);
 	}
 
@@ -587,7 +588,8 @@ public partial class Main: MonoBehaviour
 
 	private void GameWindow_OnShow()
 	{
-		// Returning to the game cancels a pending delayed win or game-over screen.
+		// Restarting or leaving the level from the pause menu cancels a pending delayed win or
+		// game-over screen; a plain resume keeps it.
 		THIS.CancelInvoke("Game_Over_Show");
 		THIS.CancelInvoke("Game_Win_Show");
 		// house3GAnimationWindow is only created in 3G mode, so this path expects that mode when

@@ -14,6 +14,7 @@ public class PauseMenu : Window {
 
     public event PauseMenuEventHandler OnBackToMenu;
     public event PauseMenuEventHandler OnBackToGame;
+    public event PauseMenuEventHandler OnRestart;
 
 	private const float gameMenuWidth = 210f;
 	private const float gameMenuAnimationTime = 0.3f;
@@ -145,8 +146,8 @@ public class PauseMenu : Window {
 		pauseText.texture = pauseTextTexture;
 		scale.Resize(ref pauseText);
 
-		// Everything starts hidden; OnShow turns it on.
-		pauseText.enabled = gameMenu.enabled = gameSoundOff.enabled = gameMusicOff.enabled = levelInfo.enabled = false;
+		// Everything starts hidden; OnShow turns it on, and Update the caption once the slide ends.
+		pauseText.enabled = gameMenu.enabled = gameHippoSexButton.enabled = gameSoundOff.enabled = gameMusicOff.enabled = levelInfo.enabled = false;
 	}
 
 	public override void Update() {
@@ -283,11 +284,14 @@ public class PauseMenu : Window {
 
 	private static void ButtonGameMenuAction(int index) {
 		switch(index) {
-			// Restart resets the level, then closes the menu through the same path as a tap
-			// outside; the index is not used there.
+			// Restart resets the level and tells listeners, then closes the menu through the same
+			// path as a tap outside; the index is not used there.
 			case 0:
                 Player.PlaySound(SourceType.ClickSource, ClipType.ButtonClick);
                 Info.LevelController.Reset();
+                if (THIS.OnRestart != null) {
+                    THIS.OnRestart();
+                }
 				FonClick(index); 
 				TouchController.NextTouched = false;
 				break;
@@ -341,7 +345,7 @@ public class PauseMenu : Window {
 	}
 
     private void PauseMenu_OnShow() {
-        levelInfo.enabled = pauseText.enabled = gameMenu.enabled = gameHippoSexButton.enabled = gameSoundOff.enabled = gameMusicOff.enabled = levelInfo.enabled = true;
+        levelInfo.enabled = gameMenu.enabled = gameHippoSexButton.enabled = gameSoundOff.enabled = gameMusicOff.enabled = levelInfo.enabled = true;
 		
 		// Freezes play; PauseMenu_OnHide and the main-menu button set it back to 1.
 		Time.timeScale = 0f;

@@ -305,7 +305,7 @@ public class PlayWithWindow : Window
                 // Here Choosed is 0, so the cast gives sex 0; the event may have no subscribers.
                 if (this.OnChoosed != null)
                     this.OnChoosed((Hippo.HippoSex)(this.Choosed == 0 ? 0 : 1));
-                // Hide is reached again on every following frame while Choosed stays 0.
+                // The hide handler sets Choosed back to -1, so this runs once per choice.
                 this.Hide();
             }
         }
@@ -345,11 +345,13 @@ public class PlayWithWindow : Window
 
     /// <summary>
     /// Order matters: Mode is cleared and the textures disabled before their objects are destroyed,
-    /// and the fields are nulled so Resize takes its early-return branch.
+    /// and the fields are nulled so Resize takes its early-return branch. The choice is cleared for
+    /// the next show.
     /// </summary>
     private void PlayWithWindow_OnHide()
     {
         this.Mode = null;
+        this.Choosed = -1;
 
         this.GUIButtonGay.enabled = this.GUIBackground.enabled = this.GUIButtonGirl.enabled = false;
         

@@ -55,6 +55,8 @@ public class RED : HippoObject
 
 		void blinking ()
 		{
+				if (blinkState == REDBlinkState.None)
+						return;
 				Blink.transform.position = new Vector3 (
 								blinkTransform.position.x,
 								blinkTransform.position.y,

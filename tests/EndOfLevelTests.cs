@@ -51,6 +51,25 @@ public class EndOfLevelTests
     }
 
     [Fact]
+    public void APauseBeforeTheGameOverScreenKeepsItForAfterTheResume()
+    {
+        if (World.Isolate(this)) return;
+        Game game = StartWith(World.TempPrefs(), false, 1, "Levels/Stage_01/Level_01");
+        game.StartLevel();
+        Touch("Hippo", "RED");
+        game.Run("wait 0.5\nkey Escape\nwait 0.4\ntap 400 300\nwait 0.4");
+        Assert.Equal(new[] { "GameWindow" }, game.Windows);
+        game.Run("wait 1.1");
+        Assert.Equal(new[] { "GameOverWindow" }, game.Windows);
+
+        // Leaving the level from the pause menu drops the screen.
+        game.Run("wait 0.5\n" + GameOverReplay);
+        Touch("Hippo", "RED");
+        game.Run("key Escape\nwait 0.4\ntap 60 225\nwait 1.6");
+        Assert.Equal(new[] { "levelChooser" }, game.Windows);
+    }
+
+    [Fact]
     public void GameOverReplaysTheLevelOrGoesBack()
     {
         if (World.Isolate(this)) return;

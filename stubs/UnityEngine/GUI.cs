@@ -31,6 +31,15 @@ namespace UnityEngine
         public int fontSize;
         public GUIStyleState normal = new GUIStyleState();
 
+        public GUIStyle() { }
+
+        public GUIStyle(GUIStyle other)
+        {
+            alignment = other.alignment;
+            fontSize = other.fontSize;
+            normal.textColor = other.normal.textColor;
+        }
+
         public static GUIStyle none { get { return new GUIStyle(); } }
     }
 
