@@ -75,6 +75,12 @@ public class Bomb : HippoObject, ITeleportable, IOnTouch {
 		}
 	}
 
+	private void OnDestroy() {
+		// Bombs go only with their level, and a fuse still burning then never reaches
+		// StopBompSound, so the looping countdown stops here.
+		Main.Player.Stop(SourceType.BombSource);
+	}
+
 	private void OnCollisionEnter(Collision collision) {
 		if (state == State.Touching) {
 			StopMove();

@@ -213,7 +213,7 @@ public class PieceTests
     }
 
     [Fact]
-    public void BombsCountdownSoundLoopsWhileAnyFuseBurns()
+    public void BombsCountdownSoundLoopsWhileAnyFuseBurnsAndEndsWithTheLevel()
     {
         if (World.Isolate(this)) return;
         Level level = new Level();
@@ -228,6 +228,10 @@ public class PieceTests
         game.Run("wait 1.2");
         Assert.True(Level.Loaded("LaterBomb").GetComponent<Bomb>().Activated);
         Assert.True(Main.Player.GetSource(SourceType.BombSource).isPlaying);
+
+        // A restart from the pause menu while that fuse burns.
+        game.Run("tap 36 36\nwait 1\ntap 60 165\nwait 1");
+        Assert.False(Main.Player.GetSource(SourceType.BombSource).isPlaying);
     }
 
     [Fact]
@@ -359,6 +363,11 @@ public class PieceTests
         hippo = Level.Loaded("Hippo").GetComponent<Hippo>();
         Assert.False(hippo.HippoGay.enabled);
         Assert.True(hippo.HippoGirl.enabled);
+
+        // Pressed again, the look button goes back to the boy.
+        game.Run("tap 36 36\nwait 1\ntap 60 415");
+        Assert.Equal(Hippo.HippoSex.Gay, Hippo.DefaultSex);
+        Assert.True(hippo.HippoGay.enabled);
     }
 
     [Fact]

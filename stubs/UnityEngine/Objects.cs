@@ -62,6 +62,8 @@ namespace UnityEngine
             MonoBehaviour b = c as MonoBehaviour;
             if (b != null && b.awoken && b.enabled && c.gameObject.active)
                 Host.Call(b, "OnDisable");
+            if (b != null && b.awoken)
+                Host.Call(b, "OnDestroy");
             if (!(c is Transform))
                 c.gameObject.components.Remove(c);
             c.destroyed = true;
