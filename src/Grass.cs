@@ -23,9 +23,8 @@ public class Grass : HippoObject {
 	}
 
 	public override void OnTouched() {
-		int value = (int)type;
-		// Enum values 21 through 26 are the destructible kinds.
-		if (21 <= value && value <= 26) {
+		// The kinds between GrassAllStartDest and GrassAllEndDest are the destructible ones.
+		if (HippoObjectType.GrassAllStartDest < type && type < HippoObjectType.GrassAllEndDest) {
 			gameObject.SetActiveRecursively(false);
 			Main.Player.PlaySound(SourceType.Elements, ClipType.GrassDestroyed);
             if (type == HippoObjectType.TriangleGrass) {

@@ -181,10 +181,9 @@ public class Hippo : HippoObject, ITeleportable {
 					
 
 					if (hippo != null) {
-						int type = (int)hippo.Type;
-						// Enum values 6 through 8 use the rock sound at full computed volume; Ice
-						// makes no sound.
-						if (5 < type && type < 9) {
+						HippoObjectType type = hippo.Type;
+						// The rocks use the rock sound at full computed volume; Ice makes no sound.
+						if (HippoObjectType.RockAllStart < type && type < HippoObjectType.RockAllEnd) {
 							Main.Player.PlayOneShot(SourceType.Hippo, ClipType.RockFall, GetSound(temp));
 							return;
 						} else if (hippo.Type == HippoObjectType.Ice) {

@@ -30,7 +30,7 @@ public class Wood : HippoObject
 				LastVelocity = rigidbody.velocity;
 		// A single static sound is shared by all planks, so only one creak plays at a time.
 		if (LAST_SOUND == null || !LAST_SOUND.isPlaying) {
-			if ((int)type > 41 && (int)type < 45) {
+			if (type > HippoObjectType.WoodAllWithFixedPointStart && type < HippoObjectType.WoodAllWithFixedPointEnd) {
 				float angular = rigidbody.angularVelocity.magnitude;
 				// The creak plays only when the angular speed rises through 0.6, not on every
 				// frame it stays above it.
@@ -59,9 +59,8 @@ public class Wood : HippoObject
 
 		public override void OnTouched ()
 		{
-				int t = (int)type;
-		// Only type values 38 and 39 break when tapped, and every other type just refuses.
-		if (t > 36 && t < 40) {
+		// Only the rigid planks break when tapped, and every other type just refuses.
+		if (type > HippoObjectType.WoodAllRigidStart && type < HippoObjectType.WoodAllRigidEnd) {
 						gameObject.SetActiveRecursively (false);	
 						Main.Particles.ShowParticle (ParticleType.Wood, gameObject.transform.position, transform.rotation);
 			Main.Player.PlaySound (SourceType.Elements, ClipType.WoodDestroy);
