@@ -24,7 +24,7 @@ public class Bomb : HippoObject, ITeleportable, IOnTouch {
 		_CountOfActivated = 0;
 
 		// Rope and sound effects end 0.4 s before the explosion.
-		FireEffectsTime = TimeToExplosion - 0.4f;
+		FireEffectsTime = TimeToExplosion - TIME_BEFORE_EXPLOSION;
 		RopePlaneMaterial = RopePlane.renderer.material;
 		rigidbody = base.rigidbody;
 		rigidbody.mass = MassChanger.CalculateMass(ColliderType.Sphere, MaterialType.Iron, transform);
@@ -69,7 +69,7 @@ public class Bomb : HippoObject, ITeleportable, IOnTouch {
 			Vector3 ropeParticlePosition = RopeParticle.localPosition;
 
 			RopePlaneMaterial.mainTextureOffset = new Vector2(0, ROPE_Y_OFFSET * alpha);
-			ropeParticlePosition.y = ROPE_Y_POS_START - ROPE_Y_POS_INTERVAl_COUNT * alpha;
+			ropeParticlePosition.y = ROPE_Y_POS_START - ROPE_Y_POS_INTERVAL * alpha;
 
 			RopeParticle.localPosition = ropeParticlePosition;
 		}
@@ -242,7 +242,7 @@ public class Bomb : HippoObject, ITeleportable, IOnTouch {
 
     private const float ROPE_Y_POS_START = 0.63f;
 	private const float ROPE_Y_POS_END = 0.46f;
-	private const float ROPE_Y_POS_INTERVAl_COUNT = 0.16999999f;
+	private const float ROPE_Y_POS_INTERVAL = ROPE_Y_POS_START - ROPE_Y_POS_END;
 
     #endregion
 

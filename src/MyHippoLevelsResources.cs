@@ -25,14 +25,14 @@ public class MyHippoLevelsResources : LevelPrefabsResources
 
     /// <summary>
     /// Level names repeat in every stage, so a level is only unique through its stage folder:
-    /// "Levels/Stage_02/" plus "Level_07" gives "Levels/Stage_02/Level_07". The array length of 5
+    /// "Levels/Stage_02/" plus "Level_07" gives "Levels/Stage_02/Level_07". The array length, Info.STAGES,
     /// must match the number of stages filled below. An unfilled slot would stay null and be passed
     /// to the container as is.
     /// </summary>
     static ArrayContainer<IStageResourcesComponent> _Container()
     {
         // The index order here sets the stage order, so slot 0 is the first stage.
-        IStageResourcesComponent[] array = new IStageResourcesComponent[5];
+        IStageResourcesComponent[] array = new IStageResourcesComponent[Info.STAGES];
 
         // Stage folder paths end with a slash because level names are appended to them directly.
         // Inside each stage, the list order sets the level order.

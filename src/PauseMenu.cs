@@ -54,7 +54,7 @@ public class PauseMenu : Window {
 	/// off-overlay rects. The second bunch covers everything right of the 210-wide panel and closes
 	/// the menu.
 	/// </summary>
-	private IGUIMode mode = new SimpleMode<ScreenFormat>(new KeyValuePair<ScreenFormat, IBunch[]>(ScreenFormat._All, new IBunch[] { new ButtonLineBunch(new Point(53f, 228f), new ButtonSize(95f, 95f), new ButtonSize(0f, 104f), new ButtonArrayActionOne(5, ButtonGameMenuAction)), new ButtonOneBunch(new Rect(210f, 0f, 2048f, 2048f), new ButtonAction(FonClick))}));
+	private IGUIMode mode = new SimpleMode<ScreenFormat>(new KeyValuePair<ScreenFormat, IBunch[]>(ScreenFormat._All, new IBunch[] { new ButtonLineBunch(new Point(53f, 228f), new ButtonSize(95f, 95f), new ButtonSize(0f, 104f), new ButtonArrayActionOne(5, ButtonGameMenuAction)), new ButtonOneBunch(new Rect(gameMenuWidth, 0f, 2048f, 2048f), new ButtonAction(FonClick))}));
 
 	public PauseMenu(ButtonSize size, Ex_Resolution resolution) : base(size, resolution) {
 		THIS = this;

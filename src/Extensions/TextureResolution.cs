@@ -60,9 +60,9 @@ namespace Extensions
 		{
 			get
 			{
-				// A format of 0 on either side matches anything, letting one item serve every
+				// A format of _All on either side matches anything, letting one item serve every
 				// screen.
-				if(format.Equals(screen) || format == 0 || screen == 0){
+				if(format.Equals(screen) || format == ScreenFormat._All || screen == ScreenFormat._All){
 					return this;
 				}
 				return null;
