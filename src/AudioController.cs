@@ -10,7 +10,6 @@ public class AudioController : MonoBehaviour
 	/// </summary>
 	public AudioPlayer<ModeType, SourceType, ClipType> GetAudioPlayer<ModeType, SourceType, ClipType> (IContainer<ModeType, IAudioPlayerMode<ModeType, ClipType>> container) where ModeType:IComparable,IFormattable,IConvertible where SourceType:IComparable,IFormattable,IConvertible where ClipType:IComparable,IFormattable,IConvertible
 		{
-				var AudioComponent = new AudioPlayer<ModeType, SourceType, ClipType> (gameObject, container);
-				return AudioComponent;
+				return new AudioPlayer<ModeType, SourceType, ClipType> (gameObject, container);
 		}
 }

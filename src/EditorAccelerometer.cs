@@ -30,8 +30,7 @@ class EditorAccelerometer : MonoBehaviour, IAccelerometerInputer
         {
             // Each access adds a new GameObject, so calling this repeatedly creates several
             // emulators.
-            GameObject gameObjet = new GameObject("AccelometerEmulator");
-            return gameObjet.AddComponent<EditorAccelerometer>();
+            return new GameObject("AccelometerEmulator").AddComponent<EditorAccelerometer>();
         }
     }
 

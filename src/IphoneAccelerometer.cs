@@ -19,8 +19,7 @@ class IphoneAccelerometer : IAccelerometerInputer
     {
         get
         {
-            Vector3 acc = Input.acceleration;
-            return acc;
+            return Input.acceleration;
         }
 
     }

@@ -128,7 +128,7 @@ public partial class Main: MonoBehaviour
 	/// </summary>
 	public Main()
 	{
-		ResolutionsKeeper<ScreenFormat> keeper = ResolutionsKeeper<ScreenFormat>.GetObject as ResolutionsKeeper<ScreenFormat>;
+		ResolutionsKeeper<ScreenFormat> keeper = ResolutionsKeeper<ScreenFormat>.GetObject;
 		keeper.AddResolutions(ScreenResolutions.GetResolutions(new ScreenFormat[] {
 			ScreenFormat._480_320, ScreenFormat._800_480, ScreenFormat._1024_600, ScreenFormat._1280_800 }));
 		SimpleMode<ScreenFormat>.AllElement = ScreenFormat._All;
@@ -173,7 +173,7 @@ public partial class Main: MonoBehaviour
 		InfoWindow = new HelpWindow() { Textures = InfoScreenTextures };
 		InfoWindow.OnHide += Hide_Help;
 
-		levelChooser = new LevelChooser((ButtonSize)LevelMap[0][screenFormat].Size, resolution)
+		levelChooser = new LevelChooser(LevelMap[0][screenFormat].Size, resolution)
 		{
 			BackTexture = BackButtonTexture,
 			NextTexture = NextButtonTexture,
@@ -200,7 +200,7 @@ public partial class Main: MonoBehaviour
 			(int)(pauseButtonWidth * resolution.Scale.y),
 			0, 0, resolution.Scale, resolution.BackScale);
 
-		GameWindow = new WindowSample((ButtonSize)GameMenuPauseTexture[screenFormat].Size, pauseResolution);
+		GameWindow = new WindowSample(GameMenuPauseTexture[screenFormat].Size, pauseResolution);
 		GameWindow.Scaler.aligment = Scaler.Aligment.Left_Top;
 		GameWindow.Scaler.scaleMode = Scaler.ScaleMode.StretchToFill;
 		GameWindow.BackgroundTexture = GameMenuPauseTexture[screenFormat].Texture;
@@ -217,10 +217,10 @@ public partial class Main: MonoBehaviour
 			// Rescales from Original so repeated resizes do not compound the scale.
 			GameWindow.Mode = gameMenuPauseMode.Original.Scale(Window.RESOLUTION.Scale);
 			GameWindow.Mode.SetScreenResolution(Window.RESOLUTION);
-			return new KeyValuePair<ButtonSize, Ex_Resolution>((ButtonSize)GameMenuPauseTexture[screenFormat].Size, newResolution);
+			return new KeyValuePair<ButtonSize, Ex_Resolution>(GameMenuPauseTexture[screenFormat].Size, newResolution);
 		};
 
-		pauseMenu = new PauseMenu((ButtonSize)GameMenuTexture[screenFormat].Size, resolution)
+		pauseMenu = new PauseMenu(GameMenuTexture[screenFormat].Size, resolution)
 		{
 			FonPlane = FonPlane,
 			GameMenuTexture = GameMenuTexture,

@@ -29,8 +29,7 @@ class MouseInput : MonoBehaviour, ITouchInputer
     {
         get
         {
-            GameObject gameObjet = new GameObject("TouchSimulator");
-            return gameObjet.AddComponent<MouseInput>();
+            return new GameObject("TouchSimulator").AddComponent<MouseInput>();
         }
     }
 
@@ -70,7 +69,7 @@ class MouseInput : MonoBehaviour, ITouchInputer
             // The delta is measured from the last recorded position, and the time is the time
             // since the press.
             touchs[0] = new MyInput.Touch(0, new Vector2( pos.x, pos.y), (Vector2)(drag ? UnityEngine.Input.mousePosition-lastposition : Vector3.zero),  Time.time - time,
-                                   (int)tapCount, TP);
+                                   tapCount, TP);
             return touchs;
         }
     }

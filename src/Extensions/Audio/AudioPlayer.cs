@@ -32,8 +32,8 @@ namespace Extensions.Audio
 			sourceCreater = new IAudioSourceCreater (gameObject);
 			// Both containers share one creator, so reading a source key that has not been used
 			// adds a new AudioSource component to the game object.
-			standart = new EnumContainer <SourceType, IAudioSource> ((IInstanceCreater <IAudioSource>) sourceCreater);
-			background = new EnumContainer <SourceType, IAudioSource> ((IInstanceCreater <IAudioSource>) sourceCreater);
+			standart = new EnumContainer <SourceType, IAudioSource> (sourceCreater);
+			background = new EnumContainer <SourceType, IAudioSource> (sourceCreater);
 		}
 
 		public event PlayerSoundChangeHander OnSoundChange;

@@ -18,7 +18,7 @@ namespace Extensions.Fonts
 			get
 			{
 				foreach(FontItem font in fonts){
-					if((font).Format == Scr_Format){
+					if(font.Format == Scr_Format){
 						return font;
 					}
 				}
@@ -31,7 +31,7 @@ namespace Extensions.Fonts
 			get
 			{
 				foreach(FontItem font in fonts){
-					if((font).Size == Size){
+					if(font.Size == Size){
 						return font;
 					}
 				}

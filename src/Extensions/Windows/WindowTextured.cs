@@ -35,7 +35,7 @@ namespace Extensions.Windows
         private IBackgroundAnimator animator;
 
         public WindowTextured(IScreenIndexableTexture texture, Ex_Resolution resolution) :
-            base((ButtonSize)texture[WindowSample.SCREEEN_FORMAT].Size, resolution)
+            base(texture[WindowSample.SCREEEN_FORMAT].Size, resolution)
         {
             Texture = texture;
             backgroundTexture = Texture[WindowSample.SCREEEN_FORMAT].Texture;
@@ -53,7 +53,7 @@ namespace Extensions.Windows
             BackgroundTexture = Texture[WindowSample.SCREEEN_FORMAT].Texture;
             // The resolution is the global one just refreshed by Window_Resize, not the value
             // passed to the constructor.
-            return new KeyValuePair<ButtonSize, Ex_Resolution>((ButtonSize)Texture[WindowSample.SCREEEN_FORMAT].Size, RESOLUTION);
+            return new KeyValuePair<ButtonSize, Ex_Resolution>(Texture[WindowSample.SCREEEN_FORMAT].Size, RESOLUTION);
         }
         #region VIRTUAL METHODS
         public override void Update()
