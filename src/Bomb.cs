@@ -33,7 +33,7 @@ public class Bomb : HippoObject, ITeleportable, IOnTouch {
 
 	private void Start() {
 		if (Activated) {
-			СountDownToExplosion();
+			CountDownToExplosion();
 		}
 	}
 
@@ -151,7 +151,7 @@ public class Bomb : HippoObject, ITeleportable, IOnTouch {
 		state = State.Touching;
 	}
 
-	private void СountDownToExplosion() {
+	private void CountDownToExplosion() {
 		// Counted here, so that fuses lit by a touch count as well as those lit from the start.
 		_CountOfActivated++;
 		Activated = true;
@@ -277,7 +277,7 @@ public class Bomb : HippoObject, ITeleportable, IOnTouch {
             StartMove();
 
             if (!Activated) {
-                СountDownToExplosion();
+                CountDownToExplosion();
             }
         } else if (state == State.Touched) {
             Main.Player.PlaySound(SourceType.Elements, ClipType.No);

@@ -39,7 +39,7 @@ public class PauseMenu : Window {
 	private readonly Rect gameMusicOffPosition = new Rect(53f,541f,94f,95f);
 	private readonly Rect gameSoundOffPosition = new Rect(53f, 437f, 94f, 95f);
 	private readonly Rect gameHippoSexButtonPosition = new Rect(53f, 644f, 94f, 94f);
-	private static AnimationCurve gameAnimationCure;
+	private static AnimationCurve gameAnimationCurve;
 	private static AnimationCurve gameSoundButtonAnimationCurve;
 	private static AnimationCurve gameTextAnimationCurve;
     private GUIText levelInfo;
@@ -126,7 +126,7 @@ public class PauseMenu : Window {
 
 		// Each curve runs from the panel's hidden x to the laid-out x over gameMenuAnimationTime;
 		// the button and text curves start shifted by the panel's x so they travel with the panel.
-		gameAnimationCure = new AnimationCurve(new Keyframe(0f, gameMenu.transform.position.x), new Keyframe(gameMenuAnimationTime, 0f));
+		gameAnimationCurve = new AnimationCurve(new Keyframe(0f, gameMenu.transform.position.x), new Keyframe(gameMenuAnimationTime, 0f));
 		gameSoundButtonAnimationCurve = new AnimationCurve(new Keyframe(0f, gameMenu.transform.position.x + gameSoundOff.transform.position.x), new Keyframe(gameMenuAnimationTime, gameSoundOff.transform.position.x));
 		gameTextAnimationCurve = new AnimationCurve(new Keyframe(0f, gameMenu.transform.position.x + levelInfo.transform.position.x), new Keyframe(gameMenuAnimationTime, levelInfo.transform.position.x));
 
@@ -162,7 +162,7 @@ public class PauseMenu : Window {
                 // Counts down: FonClick sets time to now + 0.3 s, so curveMark runs from 0.3 to 0
                 // and the slide-in curves play backwards to push everything off to the left.
                 curveMark = time - Time.realtimeSinceStartup;
-                position.x = gameAnimationCure.Evaluate(curveMark);
+                position.x = gameAnimationCurve.Evaluate(curveMark);
                 gameMenu.transform.position = position;
 
                 position = levelInfo.transform.position;
@@ -215,7 +215,7 @@ public class PauseMenu : Window {
                 levelInfo.transform.position = position;
 
                 position = gameMenu.transform.position;
-                position.x = gameAnimationCure.Evaluate(curveMark);
+                position.x = gameAnimationCurve.Evaluate(curveMark);
                 gameMenu.transform.position = position;
 
                 // AnimationCurve.Evaluate clamps past its last key, whose value is exactly 0, so
@@ -265,7 +265,7 @@ public class PauseMenu : Window {
         levelInfo.transform.position = new Vector3(levelInfoSetting.Value[1], levelInfoSetting.Value[2], levelInfo.transform.position.z);
         levelInfo.font.material.color = new Color(1f, 205f/255f, 0f);
 
-        gameAnimationCure = new AnimationCurve(new Keyframe(0f, gameMenu.transform.position.x), new Keyframe(gameMenuAnimationTime, 0f));
+        gameAnimationCurve = new AnimationCurve(new Keyframe(0f, gameMenu.transform.position.x), new Keyframe(gameMenuAnimationTime, 0f));
         gameSoundButtonAnimationCurve = new AnimationCurve(new Keyframe(0f, gameMenu.transform.position.x + gameSoundOff.transform.position.x), new Keyframe(gameMenuAnimationTime, gameSoundOff.transform.position.x));
         gameTextAnimationCurve = new AnimationCurve(new Keyframe(0f, gameMenu.transform.position.x + levelInfo.transform.position.x), new Keyframe(gameMenuAnimationTime, levelInfo.transform.position.x));
 

@@ -129,7 +129,7 @@ public class PlayWithWindow : Window
     /// Girl button placement per format; each rect sits to the right of the boy rect, e.g. at
     /// 1024x600 the boy starts at x 0 and the girl at x 512, each 512 wide.
     /// </summary>
-    private readonly EnumUserSettings<ScreenFormat, Rect> GUIGirlRactangle =
+    private readonly EnumUserSettings<ScreenFormat, Rect> GUIGirlRectangle =
         new EnumUserSettings<ScreenFormat, Rect>
             (
                 new Setting<ScreenFormat, Rect>(ScreenFormat._480_320, new Rect(226.5f, 47f, 256f, 256f)),
@@ -151,7 +151,7 @@ public class PlayWithWindow : Window
     /// <summary>
     /// Локальное время
     /// </summary>
-    private float temp;
+    private float elapsed;
 
     /// <summary>
     /// Используемый режим для GUI
@@ -293,14 +293,14 @@ public class PlayWithWindow : Window
         {
             // Curves clamp past their last key, so from 0.3 or 0.4 s the buttons stay still until
             // the 0.9 s hand-off.
-            this.temp = Time.time - this.startTime;
+            this.elapsed = Time.time - this.startTime;
             position = this.GUIButtonGay.transform.position;
-            position.x = this.ChoosedPositionCurveGay.Evaluate(this.temp);
+            position.x = this.ChoosedPositionCurveGay.Evaluate(this.elapsed);
             this.GUIButtonGay.transform.position = position;
             position = this.GUIButtonGirl.transform.position;
-            position.x = this.NotChoosedPositionCurveGirl.Evaluate(this.temp);
+            position.x = this.NotChoosedPositionCurveGirl.Evaluate(this.elapsed);
             this.GUIButtonGirl.transform.position = position;
-            if (this.temp > 0.9f)
+            if (this.elapsed > 0.9f)
             {
                 // Here Choosed is 0, so the cast gives sex 0; the event may have no subscribers.
                 if (this.OnChoosed != null)
@@ -311,14 +311,14 @@ public class PlayWithWindow : Window
         }
         else if(this.Choosed == 1)
         {
-            this.temp = Time.time - this.startTime;
+            this.elapsed = Time.time - this.startTime;
             position = this.GUIButtonGirl.transform.position;
-            position.x = this.ChoosedPositionCurveGirl.Evaluate(this.temp);
+            position.x = this.ChoosedPositionCurveGirl.Evaluate(this.elapsed);
             this.GUIButtonGirl.transform.position = position;
             position = this.GUIButtonGay.transform.position;
-            position.x = this.NotChoosedPositionCurveGay.Evaluate(this.temp);
+            position.x = this.NotChoosedPositionCurveGay.Evaluate(this.elapsed);
             this.GUIButtonGay.transform.position = position;
-            if (this.temp > 0.9f)
+            if (this.elapsed > 0.9f)
             {
                 if (this.OnChoosed != null)
                     this.OnChoosed((Hippo.HippoSex)(this.Choosed == 0 ? 0 : 1));
@@ -386,7 +386,7 @@ public class PlayWithWindow : Window
 
         this.scaler.Resize(ref this.GUIBackground);
         this.scaler.Resize(ref this.GUIButtonGay, this.GUIGayRectangle[SCREEEN_FORMAT]);
-        this.scaler.Resize(ref this.GUIButtonGirl, this.GUIGirlRactangle[SCREEEN_FORMAT]);
+        this.scaler.Resize(ref this.GUIButtonGirl, this.GUIGirlRectangle[SCREEEN_FORMAT]);
     }
 
     #endregion

@@ -13,7 +13,7 @@ public class RED : HippoObject
 		private Rigidbody rigidBody;
 		private REDBlinkState blinkState = REDBlinkState.None;
 		private enum REDBlinkState {InvokeBlink,Blinking,None}
-		private Vector3 LastVelocaity;
+		private Vector3 LastVelocity;
 		private readonly float[] RandomBlinkRange = {0f,6f};
 	
 		void Awake ()
@@ -39,7 +39,7 @@ public class RED : HippoObject
 						return;
 				// While the character is moving faster than 0.2, the blink is postponed and
 				// rescheduled instead of shown.
-				if (LastVelocaity.magnitude > .2f)
+				if (LastVelocity.magnitude > .2f)
 						Invoke ("blink", BlinkTime + UnityEngine.Random.Range (RandomBlinkRange [0], RandomBlinkRange [1]));
 				else {
 						// The blink sprite is moved just in front of the standard face in z so
@@ -67,7 +67,7 @@ public class RED : HippoObject
 	
 		void FixedUpdate ()
 		{
-				LastVelocaity = rigidBody.velocity;
+				LastVelocity = rigidBody.velocity;
 		}
 	
 		public void Play ()
@@ -98,7 +98,7 @@ public class RED : HippoObject
 		
 		public override Vector3 GetVelocity {
 				get {
-						return LastVelocaity;
+						return LastVelocity;
 				}
 		}
 }

@@ -16,10 +16,10 @@ public class Teleport : HippoObject
 		new Keyframe (TELEPORT_TIME, 1));
 	
 		private float startTeleportationTime = -1;
-		private Transform teleportableTransfrom;
+		private Transform teleportableTransform;
 		private ITeleportable teleportableObject;
 		private AnimationCurve RotationCurve;
-		private float temp;
+		private float elapsed;
 		private Vector3 objectScale;
 		private Vector3 rotationVector;
 		private Vector3 secondPosition;
@@ -50,25 +50,25 @@ public class Teleport : HippoObject
 		{
 				if (startTeleportationTime > 0) {
 			
-						temp = Time.time - startTeleportationTime;
-						if (temp > ONE_TELEPORT_PHASE_TIME) {
-								teleportableTransfrom.position = secondPosition;
+						elapsed = Time.time - startTeleportationTime;
+						if (elapsed > ONE_TELEPORT_PHASE_TIME) {
+								teleportableTransform.position = secondPosition;
 						} else {
-								teleportableTransfrom.position = firstPosition;
+								teleportableTransform.position = firstPosition;
 						}
-						teleportableTransfrom.localScale = objectScale * ScaleCurve.Evaluate (temp);
-						rotationVector.z = RotationCurve.Evaluate (temp);
-						teleportableTransfrom.rotation = Quaternion.Euler (rotationVector);
-						if (temp > TELEPORT_TIME) {
+						teleportableTransform.localScale = objectScale * ScaleCurve.Evaluate (elapsed);
+						rotationVector.z = RotationCurve.Evaluate (elapsed);
+						teleportableTransform.rotation = Quaternion.Euler (rotationVector);
+						if (elapsed > TELEPORT_TIME) {
 								// Reopening both points clears their sets. Adding the object's ID
 								// to the exit keeps that exit non-empty until the object leaves,
 								// which prevents an immediate teleport back.
 								FirstPoint.Open ();
 								SecondPoint.Open ();
-								To.AddID (teleportableTransfrom.gameObject.GetInstanceID ());
+								To.AddID (teleportableTransform.gameObject.GetInstanceID ());
 								teleportableObject.AfterTeleport ();
 								teleportableObject = null;
-								teleportableTransfrom = null;
+								teleportableTransform = null;
 								startTeleportationTime = -1;
 								
 						}
@@ -88,10 +88,10 @@ public class Teleport : HippoObject
 						From.Close ();
 						To.Close ();
 						this.To = To;
-						teleportableTransfrom = teleportableObject.GetTeleportableObject ();
+						teleportableTransform = teleportableObject.GetTeleportableObject ();
 						startTeleportationTime = Time.time;
-						rotationVector = teleportableTransfrom.rotation.eulerAngles;
-						objectScale = teleportableTransfrom.localScale;
+						rotationVector = teleportableTransform.rotation.eulerAngles;
+						objectScale = teleportableTransform.localScale;
 						firstPosition = From.transform.position;
 						secondPosition = To.transform.position;
 			// The z rotation turns 480 degrees by the midpoint and then returns to its start

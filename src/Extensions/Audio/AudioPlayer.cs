@@ -18,9 +18,9 @@ namespace Extensions.Audio
 		private readonly Extensions.Collections.Generic.IContainer <SourceType, IAudioSource> background;
 		private readonly Extensions.Collections.Generic.IContainer <ModeType, IAudioPlayerMode<ModeType, ClipType>> modes;
 		private IAudioPlayerMode <ModeType, ClipType> _currentModeClips;
-		private readonly IAudioSourceCreater sourceCreater;
-		private IAudioSource ass;
-		private IAudioClip cl;
+		private readonly AudioSourceCreater sourceCreater;
+		private IAudioSource audioSource;
+		private IAudioClip audioClip;
 		private bool effects = true, sound = true, music = true;
 
 		public AudioPlayer (UnityEngine.GameObject gameObject, Extensions.Collections.Generic.IContainer <ModeType, IAudioPlayerMode<ModeType, ClipType>> modes)
@@ -29,7 +29,7 @@ namespace Extensions.Audio
 			// The mode whose key is the enum's default value is selected first, so the modes
 			// container must supply one for that key.
 			this._currentModeClips = modes [default(ModeType)];
-			sourceCreater = new IAudioSourceCreater (gameObject);
+			sourceCreater = new AudioSourceCreater (gameObject);
 			// Both containers share one creator, so reading a source key that has not been used
 			// adds a new AudioSource component to the game object.
 			standart = new EnumContainer <SourceType, IAudioSource> (sourceCreater);
@@ -48,12 +48,12 @@ namespace Extensions.Audio
 			// A clip plays only if effects are on, the mode has it, the mode is enabled and the
 			// clip itself is enabled; otherwise the result is null.
 			if (effects && _currentModeClips.ContainsKey (clip) && _currentModeClips.Enable) {
-				cl = _currentModeClips [clip];
-				if (cl.Enable) {
-					ass = standart [source];
-					ass.clip = cl;
-					ass.volume = volume;
-					return ass.Play ();
+				audioClip = _currentModeClips [clip];
+				if (audioClip.Enable) {
+					audioSource = standart [source];
+					audioSource.clip = audioClip;
+					audioSource.volume = volume;
+					return audioSource.Play ();
 				}
 			}
 			return null;
@@ -71,9 +71,9 @@ namespace Extensions.Audio
 		public IAudioSource PlaySoundLast (SourceType source, float volume)
 		{
 			if (effects) {
-				ass = standart [source];
-				ass.volume = volume;
-				return ass.Play ();
+				audioSource = standart [source];
+				audioSource.volume = volume;
+				return audioSource.Play ();
 			}
 			return null;
 		}
@@ -81,11 +81,11 @@ namespace Extensions.Audio
 		public IAudioSource PlayOneShot (SourceType source, ClipType clip, float volume)
 		{
 			if (effects && _currentModeClips.ContainsKey (clip) && _currentModeClips.Enable) {
-				cl = _currentModeClips [clip];
-				if (cl.Enable) {
-					ass = standart [source];
-					ass.volume = volume;
-					return ass.PlayOneShot (cl.Clip);
+				audioClip = _currentModeClips [clip];
+				if (audioClip.Enable) {
+					audioSource = standart [source];
+					audioSource.volume = volume;
+					return audioSource.PlayOneShot (audioClip.Clip);
 				}
 			}
 			return null;
@@ -96,13 +96,13 @@ namespace Extensions.Audio
 			// Music goes through the background sources and is gated by the music switch, not the
 			// effects switch.
 			if (music && _currentModeClips.ContainsKey (clip) && _currentModeClips.Enable) {
-				cl = _currentModeClips [clip];
-				if (cl.Enable) {
-					ass = background [source];
-					ass.clip = cl;
-					ass.loop = true;
-					ass.volume = volume;
-					return ass.Play ();
+				audioClip = _currentModeClips [clip];
+				if (audioClip.Enable) {
+					audioSource = background [source];
+					audioSource.clip = audioClip;
+					audioSource.loop = true;
+					audioSource.volume = volume;
+					return audioSource.Play ();
 				}
 			}
 			return null;
@@ -114,9 +114,9 @@ namespace Extensions.Audio
 		/// </summary>
 		public bool Pause (SourceType source)
 		{
-			ass = standart [source];
-			if(ass.isPlaying){
-				ass.Pause();
+			audioSource = standart [source];
+			if(audioSource.isPlaying){
+				audioSource.Pause();
 				return true;
 			}
 			return false;
@@ -124,9 +124,9 @@ namespace Extensions.Audio
 		
 		public bool Stop (SourceType source)
 		{
-			ass = standart [source];
-			if(ass.isPlaying){
-				ass.Stop();
+			audioSource = standart [source];
+			if(audioSource.isPlaying){
+				audioSource.Stop();
 				return true;
 			}
 			return false;
@@ -264,11 +264,11 @@ namespace Extensions.Audio
 			}
 		}
 
-		public class IAudioSourceCreater : IInstanceCreater <IAudioSource>
+		public class AudioSourceCreater : IInstanceCreater <IAudioSource>
 		{
 			private readonly UnityEngine.GameObject gameObject;
 
-			public IAudioSourceCreater (UnityEngine.GameObject gameObject)
+			public AudioSourceCreater (UnityEngine.GameObject gameObject)
 			{
 				this.gameObject = gameObject;
 			}

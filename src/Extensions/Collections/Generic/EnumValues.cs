@@ -11,27 +11,27 @@ namespace Extensions.Collections.Generic
 	/// </summary>
 	public class EnumValues <_enum> where _enum : IComparable, IFormattable, IConvertible
 	{
-		private static readonly int mAX_INT;
-		private static readonly int mIN_INT;
-		private static readonly int cOUT_OF_NEGATIVES;
-		private static readonly List <_enum> lIST;
+		private static readonly int maxInt;
+		private static readonly int minInt;
+		private static readonly int countOfNegatives;
+		private static readonly List <_enum> list;
 
 		static EnumValues ()
 		{
-			mAX_INT = int.MinValue;
-			mIN_INT = int.MaxValue;
-			Array aray = Enum.GetValues (typeof(_enum));
+			maxInt = int.MinValue;
+			minInt = int.MaxValue;
+			Array values = Enum.GetValues (typeof(_enum));
 			LinkedList <_enum> ints = new LinkedList<_enum> ();
 			LinkedListNode<_enum> beforeNode = null;
 			_enum current;
 			int currentValue;
 			int maxValue = int.MinValue;
 			int minValue = int.MaxValue;
-			int counr = 0;
-			for (int i = 0; i < aray.Length; i++) {
-				current = (_enum) aray.GetValue (i);
+			int negatives = 0;
+			for (int i = 0; i < values.Length; i++) {
+				current = (_enum) values.GetValue (i);
 				// Unboxing to int needs an int-based enum.
-				currentValue = (int) aray.GetValue (i);
+				currentValue = (int) values.GetValue (i);
 				maxValue = Mathf.Max (maxValue, currentValue);
 				minValue = Mathf.Min (minValue, currentValue);					
 				if (currentValue >= 0) {
@@ -42,21 +42,21 @@ namespace Extensions.Collections.Generic
 					// keeping their original order ahead of the non-negatives; with no
 					// non-negative yet, ints.First is null and AddBefore throws.
 					if(beforeNode == null){
-						counr++;
+						negatives++;
 						beforeNode = ints.First;
 						ints.AddBefore(beforeNode, current);
 					}
 					else{
-						counr++;
+						negatives++;
 						ints.AddBefore(beforeNode, current);
 					}
 				}
 			}
 			// With an empty enum these stay int.MinValue and int.MaxValue.
-			EnumValues<_enum>.mAX_INT = maxValue;
-			EnumValues<_enum>.mIN_INT = minValue;
-			EnumValues<_enum>.cOUT_OF_NEGATIVES = counr;
-			EnumValues<_enum>.lIST = ints.ToList ();
+			EnumValues<_enum>.maxInt = maxValue;
+			EnumValues<_enum>.minInt = minValue;
+			EnumValues<_enum>.countOfNegatives = negatives;
+			EnumValues<_enum>.list = ints.ToList ();
 		}
 
 		public EnumValues (){}
@@ -65,7 +65,7 @@ namespace Extensions.Collections.Generic
 		{
 			get
 			{
-				return mAX_INT;
+				return maxInt;
 			}
 		}
 
@@ -73,7 +73,7 @@ namespace Extensions.Collections.Generic
 		{
 			get
 			{
-				return mIN_INT;
+				return minInt;
 			}
 		}
 
@@ -81,7 +81,7 @@ namespace Extensions.Collections.Generic
 		{
 			get
 			{
-				return lIST;
+				return list;
 			}
 		}
 
@@ -89,7 +89,7 @@ namespace Extensions.Collections.Generic
 		{
 			get
 			{
-				return cOUT_OF_NEGATIVES;
+				return countOfNegatives;
 			}
 		}
 	}
