@@ -79,13 +79,13 @@ public class Info : MonoBehaviour {
         }
         public static void LevelComplete()
         {
-            int t = Open_Levels;
+            int openLevelsBefore = Open_Levels;
             // Unlocks the level after the current one as a global count, e.g. stage 1, level 3
             // with a 7x3 grid gives 3+2+21 = 26; it is capped by the edition limit and never
             // lowered.
             Open_Levels = Mathf.Max(Mathf.Min(CURRENT_LEVEL+2+CURRENT_STAGE*LevelChooser.ButtonsCount[0]*LevelChooser.ButtonsCount[1], (lite) ? LITE_LEVEL_COUNT : FULL_LEVEL_COUNT),Open_Levels);
             // Saves only when the count grew, to avoid a write on replays.
-            if (t != Open_Levels)
+            if (openLevelsBefore != Open_Levels)
             {
                 PlayerPrefs.SetInt("OpenLevels", Open_Levels);
             }

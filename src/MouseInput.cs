@@ -20,7 +20,7 @@ class MouseInput : MonoBehaviour, ITouchInputer
     Vector3 startClickPosition = Vector3.zero;
     int tapCount;
     bool drag;
-    Vector3 lastposition1 = Vector3.zero;
+    Vector3 lastClickPosition = Vector3.zero;
     #endregion
     public MouseInput()
     {
@@ -85,7 +85,7 @@ class MouseInput : MonoBehaviour, ITouchInputer
         {
             startClickPosition = UnityEngine.Input.mousePosition;
             // logic for tapCount
-            if ((Time.time - time < TapSpeed) && Vector3.Distance(startClickPosition, lastposition1) <= TapDistancse )
+            if ((Time.time - time < TapSpeed) && Vector3.Distance(startClickPosition, lastClickPosition) <= TapDistancse )
             {
                 tapCount ++;
             }
@@ -121,7 +121,7 @@ class MouseInput : MonoBehaviour, ITouchInputer
         else if (UnityEngine.Input.GetMouseButtonUp(0))
         {
             // The start point is kept for the next tap-distance check.
-            lastposition1 = startClickPosition;
+            lastClickPosition = startClickPosition;
             lastposition = Vector3.zero;
             startClickPosition = Vector3.zero;
             drag = false;

@@ -42,9 +42,9 @@ public class Spring : HippoObject
 				// An angle near 0 means the contact normal points along the spring's up. An angle
 				// near 180 means it points against it. Side hits within neither 30 degree cone are
 				// ignored.
-				float V = Vector3.Angle (collision.contacts [0].normal, transform.up);
-		if (Mathf.Abs (V - 180f) < MaxAngle || Mathf.Abs (V) < MaxAngle) {
-						if (Mathf.Abs (V) < MaxAngle) {
+				float angle = Vector3.Angle (collision.contacts [0].normal, transform.up);
+		if (Mathf.Abs (angle - 180f) < MaxAngle || Mathf.Abs (angle) < MaxAngle) {
+						if (Mathf.Abs (angle) < MaxAngle) {
 								moveAnimation = moveAnimationDOWN;
 						} else {
 								moveAnimation = moveAnimationUP;

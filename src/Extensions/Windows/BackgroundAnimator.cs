@@ -8,7 +8,7 @@ namespace Extensions.Windows
     public class BackgroundAnimator : IBackgroundAnimator
     {
         /// <summary>
-        /// The animator has two flags: animated2 drops after the first frame past rotationTime and
+        /// The animator has two flags: stopPending drops after the first frame past rotationTime and
         /// raises AnimationStop once, while animated drops 0.1 s later and ends drawing.
         /// </summary>
         bool animated;
@@ -20,7 +20,7 @@ namespace Extensions.Windows
         float rotationSpeed;
         float rotationTime;
         float time;
-        bool animated2;
+        bool stopPending;
 
         /// <summary>
         /// Вызывается при начале анимации
@@ -60,15 +60,15 @@ namespace Extensions.Windows
             {
                 // Elapsed time comes from realtimeSinceStartup, so the animation does not follow
                 // Time.timeScale.
-                float time2 = Time.realtimeSinceStartup - time;
+                float elapsed = Time.realtimeSinceStartup - time;
 
                 Matrix4x4 last = GUI.matrix;
                 // The rotation is applied to GUI.matrix and is undone two lines later, so other
                 // GUI drawn this frame is not rotated.
-                GUIUtility.RotateAroundPivot(curve.Evaluate(time2), pivot);
+                GUIUtility.RotateAroundPivot(curve.Evaluate(elapsed), pivot);
 
-                float width = scaleCurveX.Evaluate(time2);
-                float height = scaleCurveY.Evaluate(time2);
+                float width = scaleCurveX.Evaluate(elapsed);
+                float height = scaleCurveY.Evaluate(elapsed);
 
                 // The curve values are half sizes around the centre. For example, a 400x200 rect
                 // at t = rotationTime draws 400x200 centred on the pivot.
@@ -76,15 +76,15 @@ namespace Extensions.Windows
                 GUI.matrix = last;
                 // If the time runs past the end by more than 0.1 s in one frame, Stop is raised on
                 // one frame and drawing ends on the next.
-                if (time2 > rotationTime)
+                if (elapsed > rotationTime)
                 {
-                    if (animated2)
+                    if (stopPending)
                     {
-                        animated2 = false;
+                        stopPending = false;
                         if (AnimationStop != null)
                             AnimationStop();
                     }
-                    else if (time2 > rotationTime + .1f)
+                    else if (elapsed > rotationTime + .1f)
                         animated = false;
                 }
             }
@@ -106,7 +106,7 @@ namespace Extensions.Windows
             scaleCurveX = new AnimationCurve(new Keyframe(0, 0), new Keyframe(rotationTime, realRectangle.width / 2));
             scaleCurveY = new AnimationCurve(new Keyframe(0, 0), new Keyframe(rotationTime, realRectangle.height / 2));
 
-            animated2 = animated = true;
+            stopPending = animated = true;
             if (AnimationStart != null)
                 AnimationStart();
         }

@@ -27,7 +27,7 @@ namespace Extensions.Windows
         float rotationTime2;
 
         float time;
-        bool animated2;
+        bool stopPending;
 
         /// <summary>
         /// Вызывается при начале анимации
@@ -70,28 +70,28 @@ namespace Extensions.Windows
         {
             if (animated)
             {
-                float time2 = Time.realtimeSinceStartup - time;
+                float elapsed = Time.realtimeSinceStartup - time;
 
                 Matrix4x4 last = GUI.matrix;
-                GUIUtility.RotateAroundPivot(curve.Evaluate(time2), pivot);
+                GUIUtility.RotateAroundPivot(curve.Evaluate(elapsed), pivot);
 
-                float width = scaleCurveX.Evaluate(time2);
-                float height = scaleCurveY.Evaluate(time2);
+                float width = scaleCurveX.Evaluate(elapsed);
+                float height = scaleCurveY.Evaluate(elapsed);
 
                 GUI.DrawTexture(new Rect(pivot.x - width, pivot.y - height, width * 2, height * 2), texture);
                 GUI.matrix = last;
                 // The end time depends on the phase, so each phase is timed on its own.
-                if (time2 > (state == AnimationState.First ? rotationTime : rotationTime2))
+                if (elapsed > (state == AnimationState.First ? rotationTime : rotationTime2))
                 {
                     if (state == AnimationState.Last)
                     {
-                        if (animated2)
+                        if (stopPending)
                         {
-                            animated2 = false;
+                            stopPending = false;
                             if (AnimationStop != null)
                                 AnimationStop();
                         }
-                        else if (time2 > (state == AnimationState.First ? rotationTime : rotationTime2) + .5f)
+                        else if (elapsed > (state == AnimationState.First ? rotationTime : rotationTime2) + .5f)
                             animated = false;
                     }
                     else
@@ -117,7 +117,7 @@ namespace Extensions.Windows
             // during a running animation.
             state = AnimationState.First;
             time = Time.realtimeSinceStartup;
-            animated2 = animated = true;
+            stopPending = animated = true;
             // Update only builds curves when animated is true, so it must run after the flags are
             // set.
             Update(realRectangle);

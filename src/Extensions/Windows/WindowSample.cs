@@ -114,10 +114,10 @@ namespace Extensions.Windows
         {
             if (OnResize != null)
             {
-                KeyValuePair<ButtonSize, Ex_Resolution> tmp = OnResize();
+                KeyValuePair<ButtonSize, Ex_Resolution> resized = OnResize();
                 if (OnResizing != null)
                     OnResizing();
-                scaler.ChangeSize(tmp.Key, tmp.Value);
+                scaler.ChangeSize(resized.Key, resized.Value);
                 _resize();
             }
             if(OnResized != null)
