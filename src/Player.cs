@@ -56,7 +56,7 @@ public enum ClipType
     GameOverRED,
 
     /// <summary>
-    /// Звук для события вï¿½?ода в домик
+    /// Звук для события входа в домик
     /// </summary>
     HippoHome, Hippo_Fall,
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Touches from the mouse or the device, and the taps that reach the level's pieces (issue 5).</summary>
+/// <summary>Touches from the mouse or the device, and the taps that reach the level's pieces.</summary>
 public class InputTests
 {
     /// <summary>Runs a frame with the pointer (screen pixels) and tells the touch that MyInput then reports.</summary>

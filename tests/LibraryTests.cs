@@ -7,7 +7,7 @@ using Extensions.Windows;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The support library's container, GUI modes and windows, which every menu rests on (issue 16).</summary>
+/// <summary>The support library's container, GUI modes and windows, which every menu rests on.</summary>
 public class LibraryTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The level pieces' jobs (issue 8), through taps and the contacts the player delivers.</summary>
+/// <summary>The level pieces' jobs, through taps and the contacts the player delivers.</summary>
 public class PieceTests
 {
     private const string No = "sound: Sounds/URHURH_0";

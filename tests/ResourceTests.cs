@@ -7,7 +7,7 @@ using Extensions.Resources.Textures;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The game's sounds, particles, level prefabs and textures, through its own resource tables (issue 4).</summary>
+/// <summary>The game's sounds, particles, level prefabs and textures, through its own resource tables.</summary>
 public class ResourceTests
 {
     /// <summary>The audio player as Main's UpdateValues makes it.</summary>

@@ -5,7 +5,7 @@ using Extensions.MYGUI;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The screen formats and the layout that every window rests on (issue 3).</summary>
+/// <summary>The screen formats and the layout that every window rests on.</summary>
 public class ScreenTests
 {
     /// <summary>The format and resolution for a screen: the formats as Main registers them, defined as Window does.</summary>
